@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace SyriLio.Core
+{
+    public interface IStylable
+    {
+        void ApplyStyle(Style style);
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SyriLio
+{
+	[XamlFilePath("Pages/MapPage.xaml")]
+	public partial class MapPage : ContentPage
+	{
+		public MapPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

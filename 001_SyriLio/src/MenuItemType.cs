@@ -1,0 +1,20 @@
+namespace SyriLio
+{
+	public enum MenuItemType
+	{
+		CONTACT,
+        MAPS,
+        OFFERS,
+        DATASECURITY,
+        IMPRINT,
+		LOGIN
+	}
+
+    public enum WebContainerPageType
+    {
+        ETKMOFU,
+        E,
+        TK,
+        MOFU
+    }
+}

@@ -1,0 +1,9 @@
+namespace SyriLio.Pages
+{
+    public enum MeterDataType
+    {
+        energy,
+        gas,
+        water
+    }
+}

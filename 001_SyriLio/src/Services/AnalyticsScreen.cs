@@ -1,0 +1,7 @@
+namespace SyriLio.Services
+{
+    public interface AnalyticsScreen
+    {
+        ScreenName ScreenName { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SyriLio.Services.AuthService
+{
+    public enum AuthType
+    {
+        E,
+        TK,
+        MOFU,
+        ETKMOFU
+    }
+}

@@ -1,0 +1,98 @@
+namespace SyriLio.Services
+{
+    public enum ButtonName
+    {
+        None,
+        #region page
+        ZuUmzug,
+        ZuService,
+        zuAbschlagManuellAendern,
+        zuAbschlagBerechnen,
+        Tarifrechner,
+        Login,
+        Speichern,
+        Bearbeiten,
+        #endregion
+        #region map
+        GeolocationErlaubt,
+        GeolocationVerweigert,
+        RegionszuordnungZustimmung,
+        RegionszuordnungVerweigert,
+        Adresssuche,
+        MapFilter,
+        Navigation,
+        #endregion
+        #region pinCallout
+        Logo,
+        Pin,
+        Rufnummer,
+        AppWeiterleitung,
+        Karte,
+        Parkopedia,
+        #endregion
+        ListeApps,
+        ListeAngebote,
+        Hilfe,
+        Kontaktformular,
+        #region hotline
+        AlleHotline,
+        KostenloserServicehotline,
+        Stoerungshotline,
+        EnergieSupportHotline,
+        #endregion
+        #region socialmedia
+        SELLALIXVorOrt,
+        SocialMediaFacebook,
+        SocialMediaTwitter,
+        SocialMediaYouTube,
+        #endregion
+        SELLALIXZuHauseSchutz,
+        SELLALIXZuHauseSchutzHotline,
+        #region stadtliebe
+        Regionsauswahl,
+        ListeAusflugsziele,
+        FilterAusflugsziele,
+        ListeEvents,
+        FilterEvents,
+        Nachrichten,
+        Lupe,
+        Dropdown,
+        KategorieAlleAuswaehlen,
+        KategorieAlleAbwaehlen,
+        KategorieFamilieKindAuswaehlen,
+        KategorieFamilieKindAbwaehlen,
+        KategorieFestivalsAuswaehlen,
+        KategorieFestivalsAbwaehlen,
+        KategorieHumorAuswaehlen,
+        KategorieHumorAbwaehlen,
+        KategorieKlassikKulturAuswaehlen,
+        KategorieKlassikKulturAbwaehlen,
+        KategorieKonzerteAuswaehlen,
+        KategorieKonzerteAbwaehlen,
+        KategorieMaerkteAuswaehlen,
+        KategorieMaerkteAbwaehlen,
+        KategoriePartyNightlifeAuswaehlen,
+        KategoriePartyNightlifeAbwaehlen,
+        KategorieSportAuswaehlen,
+        KategorieSportAbwaehlen,
+        KategorieTheaterLesungenAuswaehlen,
+        KategorieTheaterLesungenAbwaehlen,
+        SucheSchliessen,
+        #endregion
+        EnergieTippsUndTricks,
+        Screen1_Absprung,
+        Screen2_Absprung,
+        Screen3_Absprung,
+        Screen4_Absprung,
+        Umzugs_Button,
+        Abschlags_Button,
+        Call_Button,
+        Zaehler_scan_Button,
+        Kalender_anzeigen,
+        Switch_Abend_on,
+        Switch_Abend_off,
+        Switch_Morgen_on,
+        Switch_Morgen_off,
+        Einstellungen,
+    }
+}

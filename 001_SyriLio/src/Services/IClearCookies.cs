@@ -1,0 +1,7 @@
+namespace SyriLio.Services
+{
+    public interface IClearCookies
+    {
+        void Clear();
+    }
+}

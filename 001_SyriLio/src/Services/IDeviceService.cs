@@ -1,0 +1,8 @@
+namespace SyriLio.Services
+{
+    public interface IDeviceService
+    {
+        string GetDeviceModel();
+        bool IsIPhoneXGeneration();
+    }
+}

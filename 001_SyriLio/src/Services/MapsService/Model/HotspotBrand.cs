@@ -1,0 +1,10 @@
+namespace SyriLio.Services.MapsService.Model
+{
+    public enum HotspotBrand
+    {
+        SELLALIX,
+        swb,
+        osnatel,
+        SELLALIX_OWL,
+    }
+}

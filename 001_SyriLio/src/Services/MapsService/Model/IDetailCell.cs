@@ -1,0 +1,7 @@
+namespace SyriLio.Services.MapsService.Model
+{
+    public interface IDetailCell
+    {
+        CellTypes CellType { get;}
+    }
+}

@@ -1,0 +1,10 @@
+namespace SyriLio.Services
+{
+    public enum MessageType
+    {
+        LockedScreenRetry,
+        LockedScreenSupport,
+        ErrorBox,
+        SuccessBox,
+    }
+}

@@ -1,0 +1,12 @@
+namespace SyriLio.Services
+{
+    public enum ProcessAction
+    {
+        None,
+        ZaehlerstandAnpassen,
+        Anmelden,
+        ProfilEditieren,
+        AbschlagAendern,
+        AbschlagBerechnen,
+    }
+}

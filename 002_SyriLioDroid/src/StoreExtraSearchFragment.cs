@@ -1,0 +1,99 @@
+using System;
+using Android.OS;
+using Android.Views;
+using SyriLio.Core;
+using SyriLio.Resources;
+using SyriLio.Services;
+using DependencyService = Xamarin.Forms.DependencyService;
+
+namespace SyriLio.Droid
+{
+    public class StoreExtraSearchFragment : ExtraSearchFragment
+    {
+        private StoresMapAdapter adapter;
+        private StyleCheckbox servicePoints;
+        private StyleCheckbox partner;
+        private StyleCheckbox heatPlus;
+
+        public StoreExtraSearchFragment(StoresMapAdapter adapter)
+        {
+            this.adapter = adapter;
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            View view = inflater.Inflate(Resource.Layout.StoreExtraSearchFilter, container, false);
+
+            this.servicePoints = view.FindViewById<StyleCheckbox>(Resource.Id.servicePointCheckbox);
+            this.partner = view.FindViewById<StyleCheckbox>(Resource.Id.partnerCheckbox);
+            this.heatPlus = view.FindViewById<StyleCheckbox>(Resource.Id.heatPlusCheckbox);
+
+            var tvServicePoint = view.FindViewById<StyleTextView>(Resource.Id.servicePointText);
+            tvServicePoint.Configure(text: OnTheRoadResources.SELLALIXServicePoint, theme: Theme.Common.PrimaryText);
+            tvServicePoint.Click += this.SpOnClick;
+
+            var previewFilter = view.FindViewById(Resource.Id.servicePointView);
+            previewFilter.Click += SpOnClick;
+
+            var tvPartner = view.FindViewById<StyleTextView>(Resource.Id.partnerText);
+            tvPartner.Configure(text: OnTheRoadResources.SELLALIXPartner, theme: Theme.Common.PrimaryText);
+            tvPartner.Click += this.PartnertOnClick;
+
+            var previewFilter2 = view.FindViewById(Resource.Id.partnerView);
+            previewFilter2.Click += PartnertOnClick;
+
+            var tv = view.FindViewById<StyleTextView>(Resource.Id.heatText);
+            tv.Configure(text: OnTheRoadResources.SELLALIXHeatPlus, theme: Theme.Common.PrimaryText);
+            tv.Click += this.HeatOnClick;
+
+            var previewFilter4 = view.FindViewById(Resource.Id.heatView);
+            previewFilter4.Click += HeatOnClick;
+
+            this.servicePoints.Checked = this.adapter.ServicePoints;
+            this.partner.Checked = this.adapter.Partner;
+            this.heatPlus.Checked = this.adapter.HeatPlus;
+
+            return view;
+        }
+
+        private void HeatOnClick(object sender, EventArgs eventArgs)
+        {
+            this.heatPlus.Checked = !this.heatPlus.Checked;
+        }
+
+        private void PartnertOnClick(object sender, EventArgs eventArgs)
+        {
+            this.partner.Checked = !this.partner.Checked;
+        }
+
+        private void SpOnClick(object sender, EventArgs eventArgs)
+        {
+            this.servicePoints.Checked = !this.servicePoints.Checked;
+        }
+
+        public override void Apply()
+        {
+            var analyticsService = DependencyService.Get<IAnalyticsService>();
+            analyticsService.SendButtonEvent(
+                ButtonName.FilterDidSelect,
+                servicePoints.Checked
+                    ? ScreenName.ServicePointActivated
+                    : ScreenName.ServicePointDeactivated);
+            analyticsService.SendButtonEvent(
+                ButtonName.FilterDidSelect,
+                partner.Checked
+                    ? ScreenName.PartnerActivated
+                    : ScreenName.PartnerDeactivated);
+            analyticsService.SendButtonEvent(
+                ButtonName.FilterDidSelect,
+                heatPlus.Checked
+                    ? ScreenName.HeatInstallerActivated
+                    : ScreenName.HeatInstallerDeactivated);
+
+            this.adapter.SetFilter(
+                servicePoints.Checked,
+                partner.Checked,
+                heatPlus.Checked);
+        }
+    }
+}
