@@ -1,0 +1,118 @@
+// Stand-in for Xamarin.Auth's Account, AccountStore, AccountStoreException and AuthException.
+// The store keeps the accounts of each service id in one JSON file in the app's data folder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+
+namespace Xamarin.Auth
+{
+    public class Account
+    {
+        public Account(string username, IDictionary<string, string> properties)
+        {
+            Username = username;
+            Properties = new Dictionary<string, string>(properties ?? new Dictionary<string, string>());
+        }
+
+        public string Username { get; set; }
+
+        public Dictionary<string, string> Properties { get; }
+    }
+
+    public class AccountStoreException : Exception
+    {
+        public AccountStoreException(string message, Exception innerException) : base(message, innerException) { }
+    }
+
+    public class AuthException : Exception
+    {
+        public AuthException(string message) : base(message) { }
+    }
+
+    public abstract class AccountStore
+    {
+        public static AccountStore Create()
+        {
+            return new FileAccountStore(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Xamarin.Auth.accounts.json"));
+        }
+
+        public abstract Task<List<Account>> FindAccountsForServiceAsync(string serviceId);
+
+        public abstract Task SaveAsync(Account account, string serviceId);
+
+        public abstract Task DeleteAsync(Account account, string serviceId);
+    }
+
+    internal sealed class FileAccountStore : AccountStore
+    {
+        private static readonly object FileLock = new object();
+        private readonly string path;
+
+        public FileAccountStore(string path)
+        {
+            this.path = path;
+        }
+
+        public override Task<List<Account>> FindAccountsForServiceAsync(string serviceId)
+        {
+            lock (FileLock)
+            {
+                return Task.FromResult(Read().TryGetValue(serviceId, out var accounts) ? accounts : new List<Account>());
+            }
+        }
+
+        /// <summary>Replaces a stored account of the same username, else adds it.</summary>
+        public override Task SaveAsync(Account account, string serviceId)
+        {
+            return Change(serviceId, accounts =>
+            {
+                accounts.RemoveAll(a => a.Username == account.Username);
+                accounts.Add(account);
+            });
+        }
+
+        public override Task DeleteAsync(Account account, string serviceId)
+        {
+            return Change(serviceId, accounts => accounts.RemoveAll(a => a.Username == account.Username));
+        }
+
+        private Task Change(string serviceId, Action<List<Account>> change)
+        {
+            lock (FileLock)
+            {
+                var all = Read();
+                if (!all.TryGetValue(serviceId, out var accounts))
+                {
+                    all[serviceId] = accounts = new List<Account>();
+                }
+                change(accounts);
+                try
+                {
+                    File.WriteAllText(path, JsonConvert.SerializeObject(all));
+                }
+                catch (IOException e)
+                {
+                    throw new AccountStoreException("Could not save the accounts.", e);
+                }
+            }
+            return Task.CompletedTask;
+        }
+
+        private Dictionary<string, List<Account>> Read()
+        {
+            try
+            {
+                return File.Exists(path)
+                    ? JsonConvert.DeserializeObject<Dictionary<string, List<Account>>>(File.ReadAllText(path))
+                    : new Dictionary<string, List<Account>>();
+            }
+            catch (Exception e) when (e is IOException || e is JsonException)
+            {
+                throw new AccountStoreException("Could not read the accounts.", e);
+            }
+        }
+    }
+}
