@@ -1,7 +1,4 @@
 using SyriLio.Common;
-using SyriLio.Helpers;
-using SyriLio.Resuorces;
-using SyriLio.Views;
 using System.Threading;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
@@ -38,7 +35,7 @@ namespace SyriLio
                 Application.Current.Properties.Add("ShouldReload", false);
             }
             
-            Application.Current.On<Android>().SetWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
+            Application.Current.On<Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
             
 
             MainPage = new NavigationPage(new MainTabbedPage());

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SyriLio
 {
-	[XamlFilePath("Pages/MapPage.xaml")]
 	public partial class MapPage : ContentPage
 	{
 		public MapPage()

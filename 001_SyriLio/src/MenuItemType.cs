@@ -12,7 +12,7 @@ namespace SyriLio
 
     public enum WebContainerPageType
     {
-        ETKMOFU,
+        DASHBOARD,
         E,
         TK,
         MOFU

@@ -6,7 +6,6 @@
 using System;
 using System.Threading.Tasks;
 using SyriLio.Common;
-using SyriLio.DataServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,3 @@
-using SyriLio.Helpers;
-using SyriLio.Resuorces;
-
 namespace SyriLio.Common
 {
     public static class GeneralHelper

@@ -23,7 +23,7 @@ namespace SyriLio.Core
         /// </summary>
         /// <returns>The millis.</returns>
         /// <param name="millis">Millis.</param>
-        public static DateTime FromMillis(long millis)
+        public static DateTime FromMillis(this long millis)
         {
             DateTime dateTime = new DateTime(1970, 1, 1);
             dateTime = dateTime.AddMilliseconds(millis);

@@ -32,8 +32,8 @@ namespace SyriLio.Services
         /// <param name="screen">Screen.</param>
         public void EnterScreen(AnalyticsScreen screen)
         {
-            // Screens named Unknown are not reported.
-            if (screen.ScreenName != ScreenName.Unknown)
+            // Screens named None are not reported.
+            if (screen.ScreenName != ScreenName.None)
             {
                 SendScreenVisit(screen.ScreenName);
             }

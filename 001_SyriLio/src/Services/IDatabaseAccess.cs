@@ -1,5 +1,4 @@
 using SQLite;
-using SQLiteNetExtensionsAsync.Extensions;
 
 namespace SyriLio.Services
 {

@@ -1,5 +1,4 @@
 using SyriLio.Services.MapsService.Model;
-using SQLiteNetExtensionsAsync.Extensions;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

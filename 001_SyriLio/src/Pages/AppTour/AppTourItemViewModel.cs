@@ -3,7 +3,6 @@
  * a change notification through OnPropertyChanged only when the new value differs, so bound slides
  * refresh exactly when their content changes.
  */
-using SyriLio.BusinessLogic;
 
 namespace SyriLio.Pages.AppTour
 {

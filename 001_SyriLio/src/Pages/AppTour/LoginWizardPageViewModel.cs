@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SyriLio.Services;
+using AuthService = SyriLio.Services.AuthService;
 using Xamarin.Forms;
 
 namespace SyriLio.Pages.AppTour

@@ -6,5 +6,7 @@ namespace SyriLio.Services.MapsService.Model
         swb,
         osnatel,
         SELLALIX_OWL,
+        mivotra,
+        miralin,
     }
 }
