@@ -18,6 +18,17 @@ namespace SyriLio
     // as we're relying on it's already verified source (the provider).
     // If you're reusing this code make sure you're in control of the content you're putting into this.
 
+    public static class JWT
+    {
+        /// <summary>
+        /// Returns the payload (the second part) of a compact token as JSON text.
+        /// </summary>
+        public static string Decode(string token)
+        {
+            return Compact.Parse(token)[1].Utf8;
+        }
+    }
+
     internal static class Compact
     {
         /// <summary>

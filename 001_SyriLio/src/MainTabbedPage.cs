@@ -1,7 +1,3 @@
-using SyriLio.Resuorces;
-using SyriLio.Views;
-using SyriLio.Views.Enervie;
-using SyriLio.Views.Tk;
 using Xamarin;
 using Xamarin.Forms;
 
@@ -20,17 +16,42 @@ namespace SyriLio
 
         private void ReloadPageIfMarked()
         {
-            if (CurrentPage is IRefreshable && ((bool)Application.Current.Properties["ShouldReload"]) == true)
+            // The tabs are NavigationPage wrappers, so the check looks at the page they show.
+            if ((CurrentPage as NavigationPage)?.CurrentPage is IRefreshable refreshable && ((bool)Application.Current.Properties["ShouldReload"]) == true)
             {
-                ((IRefreshable)CurrentPage).Refresh();
+                refreshable.Refresh();
+            }
+        }
+
+        /// <summary>
+        /// Marks the web tabs for a reload when they are shown next.
+        /// </summary>
+        public void SetForeReload(bool shouldReload)
+        {
+            Application.Current.Properties["ShouldReload"] = shouldReload;
+        }
+
+        /// <summary>
+        /// Runs the set-up of the shown tab again: the links menu is initialised, a web tab reloaded.
+        /// </summary>
+        public void ReinitCurrentPage()
+        {
+            Page page = (CurrentPage as NavigationPage)?.CurrentPage;
+            if (page is MenuPage menuPage)
+            {
+                _ = menuPage.Init(this);
+            }
+            else if (page is WebContainerPage webContainerPage)
+            {
+                webContainerPage.Reload();
             }
         }
 
         public MainTabbedPage()
         {
-            NavigationPage navLinks = new NavigationPage(new LinksView());
-            NavigationPage navTk = new NavigationPage(new TkPage());
-            NavigationPage navEnergy = new NavigationPage(new EnergyTabbedPage());
+            NavigationPage navLinks = new NavigationPage(new MenuPage());
+            NavigationPage navTk = new NavigationPage(new WebContainerPage { Type = WebContainerPageType.TK });
+            NavigationPage navEnergy = new NavigationPage(new WebContainerPage { Type = WebContainerPageType.E });
 
             this.Children.Add(navLinks);
             this.Children.Add(navTk);
