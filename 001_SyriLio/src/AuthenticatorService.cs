@@ -24,7 +24,7 @@ namespace SyriLio
     /// <summary>
     /// Service class that implements basic functionality for an OAuth authenticator.
     /// </summary>
-    public abstract class AuthenticatorService
+    public abstract class AuthenticatorService : IAuthenticatorService
     {
         /// <summary>
         /// Defines for how much time a token is considered to be valid, prior it's official expiry date.

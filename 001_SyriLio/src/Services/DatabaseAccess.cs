@@ -8,6 +8,7 @@ using SyriLio.Services.MapsService.Model;
 using SQLite;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(SyriLio.Services.DatabaseAccess))]
 namespace SyriLio.Services
 {
     public class DatabaseAccess : IDatabaseAccess
