@@ -36,7 +36,10 @@ namespace Xamarin.Auth
     {
         public static AccountStore Create()
         {
-            return new FileAccountStore(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Xamarin.Auth.accounts.json"));
+            // The app's data folder. On .NET 8+ for Linux, Personal is $HOME/Documents and reads as ""
+            // until it exists, hence Create.
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
+            return new FileAccountStore(Path.Combine(folder, "Xamarin.Auth.accounts.json"));
         }
 
         public abstract Task<List<Account>> FindAccountsForServiceAsync(string serviceId);
