@@ -186,10 +186,12 @@ namespace Android.Gms.Maps
         /// <summary>The map's closest zoom (21) shows about this many degrees.</summary>
         private static readonly double MinSpan = 360 / Math.Pow(2, 21);
 
+        /// <summary>The square box around the bounds' center that shows them with the padding on a screen
+        /// 1000 pixels wide, at most zoom 21.</summary>
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding)
         {
             var span = Math.Max(bounds.Northeast.Latitude - bounds.Southwest.Latitude, bounds.Northeast.Longitude - bounds.Southwest.Longitude);
-            return new CameraUpdate(span >= MinSpan ? bounds : Around(bounds.Center, MinSpan));
+            return new CameraUpdate(Around(bounds.Center, Math.Max(MinSpan, span * 1000 / Math.Max(100, 1000 - 2 * padding))));
         }
 
         /// <summary>A box 360/2^zoom degrees wide and high around the point.</summary>

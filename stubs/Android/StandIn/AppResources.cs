@@ -54,6 +54,7 @@ namespace StandIn
             ["com.google.android.gms.maps.MapView"] = c => new MapView(c),
         };
 
+        private static readonly Dictionary<string, Type> ViewTypes = new Dictionary<string, Type>();
         private static Type resource;
         private static readonly Dictionary<string, Dictionary<string, int>> Ids = new Dictionary<string, Dictionary<string, int>>();
 
@@ -164,9 +165,14 @@ namespace StandIn
         /// <summary>An app view class named by its full name (any case of the namespace), made with (Context, IAttributeSet).</summary>
         private static View Create(Context context, string name)
         {
-            var type = AppTypes().FirstOrDefault(t => typeof(View).IsAssignableFrom(t)
-                    && string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase))
-                ?? throw new InvalidOperationException($"Layout element {name} is no known view.");
+            if (!ViewTypes.TryGetValue(name, out var type))
+            {
+                type = AppTypes().FirstOrDefault(t => typeof(View).IsAssignableFrom(t)
+                        && string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase))
+                    ?? throw new InvalidOperationException($"Layout element {name} is no known view.");
+                ViewTypes[name] = type;
+            }
+
             var withAttributes = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
             return (View)(withAttributes != null ? withAttributes.Invoke(new object[] { context, null }) : Activator.CreateInstance(type, context));
         }

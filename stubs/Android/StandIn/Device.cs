@@ -62,11 +62,12 @@ namespace StandIn
         internal static object Focused;
         private static int mainThread;
 
-        /// <summary>Resets the device and makes the calling thread its main thread; HOME (the app's data
-        /// folder, Environment.SpecialFolder.Personal) becomes dataDir.</summary>
+        /// <summary>Resets the device and makes the calling thread its main thread; HOME becomes dataDir. The app's
+        /// data folder, Environment.SpecialFolder.Personal, is then dataDir/Documents on .NET for Linux (empty
+        /// unless it exists, so it is made here).</summary>
         public static void Init(string dataDir)
         {
-            Directory.CreateDirectory(dataDir);
+            Directory.CreateDirectory(Path.Combine(dataDir, "Documents"));
             Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(dataDir));
             lock (Gate)
             {
