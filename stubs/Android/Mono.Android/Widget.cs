@@ -94,9 +94,11 @@ namespace Android.Widget
 
         internal override bool Clickable => true;
 
+        internal virtual string Shown => "[" + Text + "]";
+
         internal override void Describe(Screen screen)
         {
-            screen.AddLine("[" + Text + "]");
+            screen.AddLine(Shown);
             screen.AddTap(Text, PerformClick);
             screen.AddTap(IdName, PerformClick);
         }
@@ -116,12 +118,7 @@ namespace Android.Widget
             base.PerformClick();
         }
 
-        internal override void Describe(Screen screen)
-        {
-            screen.AddLine((Checked ? "[x] " : "[ ] ") + Text);
-            screen.AddTap(Text, PerformClick);
-            screen.AddTap(IdName, PerformClick);
-        }
+        internal override string Shown => (Checked ? "[x] " : "[ ] ") + Text;
     }
 
     public class ImageView : View

@@ -23,36 +23,26 @@ namespace StandIn
     {
         private static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
         private static readonly XNamespace AppNs = "http://schemas.android.com/apk/res-auto";
-        private static readonly Dictionary<string, Func<Context, View>> Widgets = new Dictionary<string, Func<Context, View>>
+        /// <summary>The stand-in widget of each layout element, by its name without package (as AppCompat, a TextView
+        /// becomes an AppCompatTextView...).</summary>
+        private static readonly Dictionary<string, Func<Context, View>> Widgets = new (string, Func<Context, View>)[]
         {
-            ["FrameLayout"] = c => new FrameLayout(c),
-            ["RelativeLayout"] = c => new RelativeLayout(c),
-            ["LinearLayout"] = c => new ViewGroup(c),
-            ["ScrollView"] = c => new ViewGroup(c),
-            ["android.support.v4.widget.NestedScrollView"] = c => new ViewGroup(c),
-            ["android.support.design.widget.CoordinatorLayout"] = c => new ViewGroup(c),
-            ["android.support.design.widget.AppBarLayout"] = c => new ViewGroup(c),
-            ["android.support.v7.widget.CardView"] = c => new ViewGroup(c),
-            ["View"] = c => new View(c),
-            ["ProgressBar"] = c => new View(c),
-            ["Space"] = c => new View(c),
-            ["TextView"] = c => new AppCompatTextView(c),
-            ["android.support.v7.widget.AppCompatTextView"] = c => new AppCompatTextView(c),
-            ["Button"] = c => new Button(c),
-            ["CheckBox"] = c => new AppCompatCheckBox(c),
-            ["android.support.v7.widget.AppCompatCheckBox"] = c => new AppCompatCheckBox(c),
-            ["ImageView"] = c => new AppCompatImageView(c),
-            ["ImageButton"] = c => new AppCompatImageView(c),
-            ["android.support.v7.widget.AppCompatImageView"] = c => new AppCompatImageView(c),
-            ["EditText"] = c => new EditText(c),
-            ["android.support.design.widget.TextInputEditText"] = c => new EditText(c),
-            ["AutoCompleteTextView"] = c => new AutoCompleteTextView(c),
-            ["android.support.v7.widget.Toolbar"] = c => new Toolbar(c),
-            ["android.support.v7.widget.RecyclerView"] = c => new RecyclerView(c),
-            ["android.support.design.widget.BottomNavigationView"] = c => new BottomNavigationView(c),
-            ["android.support.design.widget.TextInputLayout"] = c => new TextInputLayout(c),
-            ["com.google.android.gms.maps.MapView"] = c => new MapView(c),
-        };
+            ("LinearLayout ScrollView NestedScrollView CoordinatorLayout AppBarLayout CardView", c => new ViewGroup(c)),
+            ("View ProgressBar Space", c => new View(c)),
+            ("FrameLayout", c => new FrameLayout(c)),
+            ("RelativeLayout", c => new RelativeLayout(c)),
+            ("TextView AppCompatTextView", c => new AppCompatTextView(c)),
+            ("Button AppCompatButton", c => new Button(c)),
+            ("CheckBox AppCompatCheckBox", c => new AppCompatCheckBox(c)),
+            ("ImageView ImageButton AppCompatImageView", c => new AppCompatImageView(c)),
+            ("EditText AppCompatEditText TextInputEditText", c => new EditText(c)),
+            ("AutoCompleteTextView", c => new AutoCompleteTextView(c)),
+            ("Toolbar", c => new Toolbar(c)),
+            ("RecyclerView", c => new RecyclerView(c)),
+            ("BottomNavigationView", c => new BottomNavigationView(c)),
+            ("TextInputLayout", c => new TextInputLayout(c)),
+            ("MapView", c => new MapView(c)),
+        }.SelectMany(w => w.Item1.Split(' ').Select(name => (name, w.Item2))).ToDictionary(w => w.name, w => w.Item2);
 
         private static readonly Dictionary<string, Type> ViewTypes = new Dictionary<string, Type>();
         private static Type resource;
@@ -129,7 +119,7 @@ namespace StandIn
                 return Inflate(context, Ref((string)e.Attribute("layout")));
             }
 
-            var view = Widgets.TryGetValue(name, out var make) ? make(context) : Create(context, name);
+            var view = Widgets.TryGetValue(name.Substring(name.LastIndexOf('.') + 1), out var make) ? make(context) : Create(context, name);
             view.Id = Ref((string)e.Attribute(AndroidNs + "id"));
             view.Visibility = (string)e.Attribute(AndroidNs + "visibility") switch
             {

@@ -21,18 +21,17 @@ namespace StandIn
     {
         private static readonly object Gate = new object();
         private static readonly Queue<Action> Queue = new Queue<Action>();
-        private static readonly MainThreadContext Context = new MainThreadContext();
+        private static MainThreadContext context = new MainThreadContext();
         private static readonly List<Activity> Stack = new List<Activity>();
         private static readonly HashSet<string> Granted = new HashSet<string>();
         private static readonly HashSet<string> Refused = new HashSet<string>();
-        private static int background;
 
         /// <summary>How long the main thread must have had nothing to do for RunUntilIdle to return.</summary>
         public static TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(300);
 
         /// <summary>How long RunUntilIdle waits at most for async void methods and stand-in work
         /// (filtering, place look-ups) still running.</summary>
-        public static TimeSpan MaxBusyWait { get; set; } = TimeSpan.FromSeconds(10);
+        public static TimeSpan MaxBusyWait { get; set; } = TimeSpan.FromSeconds(5);
 
         /// <summary>Answers a permission request ("android.permission.ACCESS_FINE_LOCATION"): true grants it.
         /// The host asks its user; unset, every request is refused.</summary>
@@ -74,6 +73,8 @@ namespace StandIn
                 Queue.Clear();
             }
 
+            context = new MainThreadContext();
+
             Stack.Clear();
             Granted.Clear();
             Refused.Clear();
@@ -83,10 +84,11 @@ namespace StandIn
             InstalledPackages.Clear();
             InstalledPackages.UnionWith(new[] { "com.google.android.apps.maps", "com.android.dialer", "com.android.chrome", "com.android.vending" });
             SchemeApps.Clear();
-            SchemeApps["tel"] = "com.android.dialer";
-            SchemeApps["http"] = SchemeApps["https"] = "com.android.chrome";
-            SchemeApps["geo"] = "com.google.android.apps.maps";
-            SchemeApps["market"] = "com.android.vending";
+            foreach (var app in new[] { "tel com.android.dialer", "http com.android.chrome", "https com.android.chrome",
+                "geo com.google.android.apps.maps", "market com.android.vending" })
+            {
+                SchemeApps[app.Split(' ')[0]] = app.Split(' ')[1];
+            }
             var position = Environment.GetEnvironmentVariable("DEVICE_POSITION")?.Split(',');
             Position = position?.Length == 2
                 ? (double.Parse(position[0], CultureInfo.InvariantCulture), double.Parse(position[1], CultureInfo.InvariantCulture))
@@ -139,7 +141,7 @@ namespace StandIn
                     if (Queue.Count == 0)
                     {
                         var idle = clock.Elapsed - last;
-                        var busy = Context.Operations > 0 || background > 0;
+                        var busy = context.Operations > 0;
                         if (idle >= (quiet ?? Quiet) && (!busy || idle >= MaxBusyWait))
                         {
                             return;
@@ -185,10 +187,11 @@ namespace StandIn
 
         internal static void RunInBackground<T>(Func<T> work, Action<T> done)
         {
-            Interlocked.Increment(ref background);
+            var owner = context;
+            owner.OperationStarted();
             Task.Run(work).ContinueWith(t => Post(() =>
             {
-                Interlocked.Decrement(ref background);
+                owner.OperationCompleted();
                 done(t.GetAwaiter().GetResult());
             }), TaskScheduler.Default);
         }
@@ -323,40 +326,15 @@ namespace StandIn
         private static void MakeMainThread()
         {
             mainThread = Environment.CurrentManagedThreadId;
-            SynchronizationContext.SetSynchronizationContext(Context);
+            SynchronizationContext.SetSynchronizationContext(context);
         }
 
-        /// <summary>Sends awaits back to the main thread and counts running async void methods.</summary>
+        /// <summary>Sends awaits back to the main thread and counts the running async void methods and stand-in work.</summary>
         private sealed class MainThreadContext : SynchronizationContext
         {
             internal int Operations;
 
             public override void Post(SendOrPostCallback d, object state) => Device.Post(() => d(state));
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (IsMainThread)
-                {
-                    d(state);
-                    return;
-                }
-
-                using (var done = new ManualResetEventSlim())
-                {
-                    Device.Post(() =>
-                    {
-                        try
-                        {
-                            d(state);
-                        }
-                        finally
-                        {
-                            done.Set();
-                        }
-                    });
-                    done.Wait();
-                }
-            }
 
             public override void OperationStarted() => Interlocked.Increment(ref Operations);
 
