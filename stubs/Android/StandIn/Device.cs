@@ -74,7 +74,6 @@ namespace StandIn
             }
 
             context = new MainThreadContext();
-
             Stack.Clear();
             Granted.Clear();
             Refused.Clear();
@@ -89,6 +88,7 @@ namespace StandIn
             {
                 SchemeApps[app.Split(' ')[0]] = app.Split(' ')[1];
             }
+
             var position = Environment.GetEnvironmentVariable("DEVICE_POSITION")?.Split(',');
             Position = position?.Length == 2
                 ? (double.Parse(position[0], CultureInfo.InvariantCulture), double.Parse(position[1], CultureInfo.InvariantCulture))
