@@ -27,6 +27,7 @@ namespace Xamarin.Forms
                 DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
                 DependencyService.Register<IDeserializer, Deserializer>();
                 Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
+                StandIn.Device.ViewParts.Add(PageScreen.Describe);
             }
         }
     }
