@@ -47,7 +47,8 @@ namespace Android.Content
         public const string ActionDial = "android.intent.action.DIAL";
 
         internal readonly string Action;
-        internal readonly Android.Net.Uri Data;
+        internal Android.Net.Uri Data;
+        internal string MimeType;
         internal readonly Type Component;
         internal string Package;
         internal ActivityFlags Flags;
@@ -86,6 +87,13 @@ namespace Android.Content
             return this;
         }
 
+        public Intent SetDataAndType(Android.Net.Uri data, string type)
+        {
+            Data = data;
+            MimeType = type;
+            return this;
+        }
+
         public Intent SetPackage(string packageName)
         {
             Package = packageName;
@@ -112,10 +120,10 @@ namespace Android.Content
             return extras.TryGetValue(name, out var v) && v is double d ? d : defaultValue;
         }
 
-        /// <summary>As the device prints it: action, data, package or component, extras.</summary>
+        /// <summary>As the device prints it: action, data and type, package or component, extras.</summary>
         public override string ToString()
         {
-            var text = Component != null ? Component.FullName : Action + " " + Data;
+            var text = Component != null ? Component.FullName : Action + " " + Data + (MimeType != null ? " (" + MimeType + ")" : "");
             if (Package != null)
             {
                 text += " (package " + Package + ")";
@@ -280,6 +288,8 @@ namespace Android.OS
             /// <summary>The stand-in device runs Android 9.</summary>
             public static BuildVersionCodes SdkInt => BuildVersionCodes.P;
         }
+
+        public static string Model => "StandIn";
     }
 }
 

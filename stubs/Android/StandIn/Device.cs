@@ -44,7 +44,7 @@ namespace StandIn
         /// <summary>The packages of the apps on the device.</summary>
         public static HashSet<string> InstalledPackages { get; } = new HashSet<string>();
 
-        /// <summary>The app that opens an intent without package, by its data's scheme.</summary>
+        /// <summary>The app that opens an intent without package, by its data's type (MIME type), else its scheme.</summary>
         public static Dictionary<string, string> SchemeApps { get; } = new Dictionary<string, string>();
 
         /// <summary>The intents sent to other apps, in order.</summary>
@@ -81,10 +81,10 @@ namespace StandIn
             HudText = null;
             Focused = null;
             InstalledPackages.Clear();
-            InstalledPackages.UnionWith(new[] { "com.google.android.apps.maps", "com.android.dialer", "com.android.chrome", "com.android.vending" });
+            InstalledPackages.UnionWith(new[] { "com.google.android.apps.maps", "com.android.dialer", "com.android.chrome", "com.android.vending", "com.google.android.apps.pdfviewer" });
             SchemeApps.Clear();
             foreach (var app in new[] { "tel com.android.dialer", "http com.android.chrome", "https com.android.chrome",
-                "geo com.google.android.apps.maps", "market com.android.vending" })
+                "geo com.google.android.apps.maps", "market com.android.vending", "application/pdf com.google.android.apps.pdfviewer" })
             {
                 SchemeApps[app.Split(' ')[0]] = app.Split(' ')[1];
             }
@@ -221,7 +221,7 @@ namespace StandIn
                 return new ComponentName(intent.Component.FullName);
             }
 
-            var package = intent.Package ?? (intent.Data?.Scheme is string scheme && SchemeApps.TryGetValue(scheme, out var app) ? app : null);
+            var package = intent.Package ?? ((intent.MimeType ?? intent.Data?.Scheme) is string kind && SchemeApps.TryGetValue(kind, out var app) ? app : null);
             return package != null && InstalledPackages.Contains(package) ? new ComponentName(package) : null;
         }
 
