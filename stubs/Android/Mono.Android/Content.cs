@@ -58,6 +58,11 @@ namespace Android.Content
         {
         }
 
+        public Intent(string action)
+        {
+            Action = action;
+        }
+
         public Intent(string action, Android.Net.Uri uri)
         {
             Action = action;
