@@ -49,9 +49,13 @@ namespace Xamarin.Forms.Platform.Android
             Element.Source?.Load(this);
         }
 
+        /// <summary>An empty address loads nothing.</summary>
         public void LoadUrl(string url)
         {
-            Control.LoadUrl(url);
+            if (!string.IsNullOrWhiteSpace(url))
+            {
+                Control.LoadUrl(url);
+            }
         }
 
         /// <summary>Not served: the stand-in web view only loads URLs.</summary>

@@ -3,7 +3,8 @@
 // the page starts (a tapped link, StandIn.Device.TapLink) is first offered to the client's
 // ShouldOverrideUrlLoading; a transport failure calls OnReceivedError. There is no JavaScript engine: a
 // script is recorded (shown as "script: ...") and answers null, except that localStorage.setItem/removeItem
-// scripts fill the view's own store and localStorage.getItem answers from it.
+// scripts fill the view's own store and localStorage.getItem answers from it, and that `location.href = "..."`
+// starts a navigation and `location.reload(...)` reloads the page.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -128,6 +129,7 @@ namespace Android.Webkit
             var set = Regex.Match(script, @"localStorage\.setItem\(\s*(['""])(.*?)\1\s*,\s*(['""])(.*?)\3\s*\)");
             var remove = Regex.Match(script, @"localStorage\.removeItem\(\s*(['""])(.*?)\1\s*\)");
             var get = Regex.Match(script, @"localStorage\.getItem\(\s*(['""])(.*?)\1\s*\)");
+            var href = Regex.Match(script, @"location\.href\s*=\s*(['""])(.*?)\1");
             string result = null;
             if (set.Success)
             {
@@ -140,6 +142,14 @@ namespace Android.Webkit
             else if (get.Success && localStorage.TryGetValue(get.Groups[2].Value, out var value))
             {
                 result = "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+            }
+            else if (href.Success)
+            {
+                Device.Post(() => Navigate(href.Groups[2].Value));
+            }
+            else if (script.Contains("location.reload("))
+            {
+                Device.Post(Reload);
             }
 
             Device.Post(() => resultCallback?.Invoke(result ?? "null"));
