@@ -111,6 +111,19 @@ namespace Android.App
             return (T)FindViewById(id);
         }
 
+        /// <summary>Runs the action on the main thread: at once when called there, else queued.</summary>
+        public void RunOnUiThread(Action action)
+        {
+            if (Device.IsMainThread)
+            {
+                action();
+            }
+            else
+            {
+                Device.Post(action);
+            }
+        }
+
         public void SetResult(Result resultCode)
         {
             SetResult(resultCode, null);

@@ -168,6 +168,12 @@ namespace Android.Content.PM
         private PackageManager()
         {
         }
+
+        /// <summary>The launch intent of an app installed on the device (Device.InstalledPackages); null if it is not.</summary>
+        public Intent GetLaunchIntentForPackage(string packageName)
+        {
+            return Device.InstalledPackages.Contains(packageName) ? new Intent("android.intent.action.MAIN").SetPackage(packageName) : null;
+        }
     }
 
     public enum Permission

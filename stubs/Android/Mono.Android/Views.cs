@@ -136,7 +136,7 @@ namespace Android.Views
             AddView(child);
         }
 
-        internal void RemoveView(View child)
+        public void RemoveView(View child)
         {
             Children.Remove(child);
             child.Parent = null;
