@@ -27,7 +27,7 @@ namespace SyriLio.Droid
         {
         }
 
-        public AutoCompleteLoadingTextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes, Resources.Theme popupTheme) : base(context, attrs, defStyleAttr, defStyleRes, popupTheme)
+        public AutoCompleteLoadingTextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes, Android.Content.Res.Resources.Theme popupTheme) : base(context, attrs, defStyleAttr, defStyleRes, popupTheme)
         {
         }
 

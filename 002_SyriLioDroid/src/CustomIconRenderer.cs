@@ -57,22 +57,22 @@ namespace SyriLio.Droid
 			var resId = 0;
 			switch (mci.Model.Type)
 			{
-				case GeoPointType.ChargePoint:
+				case GeoPointType.CHARGE_POINT:
 					resId = isActive ? Resource.Drawable.pin_ec_active : Resource.Drawable.pin_ec;
 					break;
-				case GeoPointType.FuelPump:
+				case GeoPointType.GAS_STATION:
 					resId = isActive ? Resource.Drawable.pin_petrol_active : Resource.Drawable.pin_petrol;
 					break;
-				case GeoPointType.ServicePoint:
+				case GeoPointType.SERVICE_POINT:
 					resId = isActive ? Resource.Drawable.pin_sellalix_active : Resource.Drawable.pin_sellalix;
 					break;
-				case GeoPointType.PartnerPoint:
+				case GeoPointType.RESELLER:
 					resId = isActive ? Resource.Drawable.pin_bbz_active : Resource.Drawable.pin_bbz;
 					break;
-				case GeoPointType.SmartHomePoint:
+				case GeoPointType.RESELLER_WAERME_PLUS:
 					resId = isActive ? Resource.Drawable.pin_heatplus_active : Resource.Drawable.pin_heatplus;
 					break;
-				case GeoPointType.ParkingPoint:
+				case GeoPointType.PARKING_SPACE:
 					if (mci.Model is ParkingSpace park)
 					{
 						if (park.ParkingGarage)
@@ -81,7 +81,7 @@ namespace SyriLio.Droid
 							resId = isActive ? Resource.Drawable.pin_parkspace_active : Resource.Drawable.pin_parkspace;
 					}
 					break;
-				case GeoPointType.HotSpot:
+				case GeoPointType.HOTSPOT:
 					resId = isActive ? Resource.Drawable.pin_hotspot_active : Resource.Drawable.pin_hotspot;
 					break;
 			}

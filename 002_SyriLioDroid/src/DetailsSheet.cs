@@ -76,7 +76,7 @@ namespace SyriLio.Droid
                 if (intent.ResolveActivity (Context.PackageManager) != null)
                 {
 					var analytics = Xamarin.Forms.DependencyService.Get<IAnalyticsService> ();
-					analytics.SendButtonEvent (ButtonName.Start_Navigation, model.ScreenName);
+					analytics.SendButtonEvent (ButtonName.Navigation, model.ScreenName);
                     StartActivity (intent);
                 }
             }
@@ -106,28 +106,19 @@ namespace SyriLio.Droid
 
             switch (first.Type)
             {
-                case GeoPointType.City:
+                case GeoPointType.PARKING_SPACE:
 					var parkingSpace = first as ParkingSpace;
 					var isGarage = parkingSpace != null ? parkingSpace.ParkingGarage : false;
 					bottomSheetIcon.SetImageResource (isGarage ? Resource.Drawable.SELLALIX_GO_MAP_24px_parkinggarage : Resource.Drawable.SELLALIX_GO_MAP_24px_parkinglot);
                     break;
-                case GeoPointType.GasStation:
+                case GeoPointType.GAS_STATION:
 					bottomSheetIcon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_petrolstation);
                     break;
-				case GeoPointType.HotSpot:
+				case GeoPointType.HOTSPOT:
 					bottomSheetIcon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_Hotspot);
 					break;
-                case GeoPointType.LoadStation:
-                    bottomSheetIcon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_loadstation);
-                    break;
-                case GeoPointType.ChargingStation:
+                case GeoPointType.CHARGE_POINT:
 					bottomSheetIcon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_E_charging);
-                    break;
-                case GeoPointType.CarSharingStation:
-                    bottomSheetIcon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_car_sharing);
-                    break;
-                case GeoPointType.BikeSharingStation:
-                    bottomSheetIcon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_bycycle);
                     break;
                 default:
                     bottomSheetIcon.SetImageDrawable(null);

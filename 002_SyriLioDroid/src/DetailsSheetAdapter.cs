@@ -44,16 +44,16 @@ namespace SyriLio.Droid
             if (res == CellTypes.OpeningHours) return OPENING_HOURS;
             if (res == CellTypes.PhoneNumber) return PHONE_NUMBER;
             if (res == CellTypes.SimpleText) return SIMPLE_TEXT;
-            if (res == CellTypes.Email) return START_APP_BUTTON;
-            if (res == CellTypes.Web) return WEB_BUTTON;
-            if (res == CellTypes.HotSpot) return HOTSPOTINFO;
-            if (res == CellTypes.Count) return PARKING_COUNT;
-            if (res == CellTypes.Height) return PARKING_HEIGHT;
-            if (res == CellTypes.PriceText) return PARKING_LIT;
-            if (res == CellTypes.ParkingCount) return PARKING_PRICES;
-            if (res == CellTypes.MobilityInfo) return MOBILITY_INFO;
-            if (res == CellTypes.ParkingLit) return PARKING_LIVE_AVAIL;
-            if (res == CellTypes.ParkingLiveAvailability) return LOGO;
+            if (res == CellTypes.StartAppButton) return START_APP_BUTTON;
+            if (res == CellTypes.WebButton) return WEB_BUTTON;
+            if (res == CellTypes.HotspotLoginInfoCell) return HOTSPOTINFO;
+            if (res == CellTypes.ParkingCount) return PARKING_COUNT;
+            if (res == CellTypes.ParkingHeight) return PARKING_HEIGHT;
+            if (res == CellTypes.ParkingLit) return PARKING_LIT;
+            if (res == CellTypes.ParkingPrices) return PARKING_PRICES;
+            if (res == CellTypes.MobilityInfoCell) return MOBILITY_INFO;
+            if (res == CellTypes.ParkingLiveAvail) return PARKING_LIVE_AVAIL;
+            if (res == CellTypes.Parkopedia) return LOGO;
             return INFO;
         }
 

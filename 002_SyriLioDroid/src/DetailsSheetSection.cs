@@ -31,7 +31,7 @@ namespace SyriLio.Droid
 		public void Bind (IDetailCell icell, int icon)
 		{
 			//Info Text
-			if ((int)icell.CellType == (int)CellTypes.InfoText) {
+			if ((int)icell.CellType == (int)CellTypes.Info) {
 				var infotext = (InfoText)icell;
 
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
@@ -70,7 +70,7 @@ namespace SyriLio.Droid
 
 				itemView.Click += (sender, args) => {
 					var analytics = Xamarin.Forms.DependencyService.Get<SyriLio.Services.IAnalyticsService> ();
-					analytics.SendButtonEvent (SyriLio.Services.ButtonName.Zur_Webseite, SyriLio.Services.ScreenName.Detailseite_Maps_Suche);
+					analytics.SendButtonEvent (SyriLio.Services.ButtonName.Rufnummer, SyriLio.Services.ScreenName.Details);
 					var uri = Android.Net.Uri.Parse ("tel:" + cell.Number);
 					var intent = new Intent (Intent.ActionDial, uri);
 					try {
@@ -96,7 +96,7 @@ namespace SyriLio.Droid
 				button.Click += (a, e) => {
 					if (cell.GoogleAppIdentifier == Constants.SELLALIX_MOBILITY_APP_PACKAGE) {
 						var analytics = Xamarin.Forms.DependencyService.Get<SyriLio.Services.IAnalyticsService> ();
-						analytics.SendButtonEvent (SyriLio.Services.ButtonName.Zum_Start, SyriLio.Services.ScreenName.Go_Parking);
+						analytics.SendButtonEvent (SyriLio.Services.ButtonName.AppWeiterleitung, SyriLio.Services.ScreenName.EMobilityApp);
 					}
 					Droid.Util.IntentUtil.StartAppOrOpenPlaystore (itemView.Context, cell.GoogleAppIdentifier);
 				};
@@ -126,7 +126,7 @@ namespace SyriLio.Droid
 				textview.ApplyStyle (SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Parking Available
-			if ((int)icell.CellType == (int)CellTypes.ParkingLotAvailable) {
+			if ((int)icell.CellType == (int)CellTypes.ParkingCount) {
 				var cell = (ParkingCount)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
@@ -134,7 +134,7 @@ namespace SyriLio.Droid
 				textview.Configure (cell.Text, SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Height Restriction
-			if ((int)icell.CellType == (int)CellTypes.ParkingHeightRestriction) {
+			if ((int)icell.CellType == (int)CellTypes.ParkingHeight) {
 				var cell = (ParkingHeight)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
@@ -149,7 +149,7 @@ namespace SyriLio.Droid
 				textview.Configure (OnTheRoadResources.Lit, SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Parking Price
-			if ((int)icell.CellType == (int)CellTypes.ParkingPrice) {
+			if ((int)icell.CellType == (int)CellTypes.ParkingPrices) {
 				var cell = (ParkingPrices)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);

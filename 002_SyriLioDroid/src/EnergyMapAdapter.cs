@@ -44,7 +44,7 @@ namespace SyriLio.Droid
 
         public override ScreenName ScreenName
         {
-            get { return ScreenName.OnTheRoadEnergy; }
+            get { return ScreenName.MapStrom; }
         }
     }
 }

@@ -44,7 +44,7 @@ namespace SyriLio.Droid
 
         public override ScreenName ScreenName
         {
-            get { return ScreenName.OnTheRoadGasStation; }
+            get { return ScreenName.MapGas; }
         }
     }
 }

@@ -44,7 +44,7 @@ namespace SyriLio.Droid
 
         public override ScreenName ScreenName
         {
-            get { return ScreenName.OnTheRoadHotspot; }
+            get { return ScreenName.MapHotspot; }
         }
     }
 }

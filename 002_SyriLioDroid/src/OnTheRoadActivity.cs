@@ -38,7 +38,7 @@ namespace SyriLio.Droid
 		protected View bottombarContainer;
         protected BottomNavigationView.IOnNavigationItemSelectedListener bottombarListener;
 
-        public ScreenName ScreenName { get { return ScreenName.OnTheRoadMap;}}
+        public ScreenName ScreenName { get { return ScreenName.Maps;}}
 
 	    public static Intent NewIntent(Context context, int deeplink_to_tab, bool clearStack = false)
         {

@@ -67,7 +67,7 @@ namespace SyriLio.Droid
 
         public override ScreenName ScreenName
         {
-            get { return ScreenName.OnTheRoad; }
+            get { return ScreenName.Unterwegs; }
         }
 
         /// <summary>
@@ -297,14 +297,14 @@ namespace SyriLio.Droid
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-                    this.analyticsService.SendButtonEvent(ButtonName.LocationDidSelect, ScreenName.OnTheRoadLocationPermissionsInfo);
+                    this.analyticsService.SendButtonEvent(ButtonName.GeolocationErlaubt, ScreenName.Maps);
                     this.ActivateMyLocation();
 
                     await this.StartRegionFlow(true);
                 }
                 else
                 {
-                    this.analyticsService.SendButtonEvent(ButtonName.LocationWasDenied, ScreenName.OnTheRoadLocationPermissionsInfo);
+                    this.analyticsService.SendButtonEvent(ButtonName.GeolocationVerweigert, ScreenName.Maps);
                     await this.StartRegionFlow(false);
                 }
             }
@@ -367,7 +367,7 @@ namespace SyriLio.Droid
             this.mapAdapterService.SetCurrentAdapter(item.ItemId);
 
             this.analyticsService.SendButtonEvent(
-                ButtonName.CategoryDidSelect,
+                ButtonName.MapFilter,
                 this.mapAdapterService.CurrentAdapter?.ScreenName ?? 0);
 
             this.OnCameraIdle();
@@ -382,7 +382,7 @@ namespace SyriLio.Droid
         protected void OpenSearch()
         {
             this.analyticsService.SendButtonEvent(
-                ButtonName.SearchDidSelect,
+                ButtonName.Adresssuche,
                 this.mapAdapterService.CurrentAdapter?.ScreenName ?? 0);
 
             var intent = new Intent(this.Activity, typeof(FilterSearchSheet));
@@ -525,7 +525,7 @@ namespace SyriLio.Droid
                 this.renderer.SelectMarker(item);
             }
 
-            this.analyticsService.SendButtonEvent(ButtonName.MarkerDidSelect, item.Model.ScreenName);
+            this.analyticsService.SendButtonEvent(ButtonName.Pin, item.Model.ScreenName);
 
             ((OnTheRoadActivity)this.Activity).ShowBottomSheet(new List<GeoPointViewModel>
             {

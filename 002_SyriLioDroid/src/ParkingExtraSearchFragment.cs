@@ -27,14 +27,14 @@ namespace SyriLio.Droid
             this.parkingLot = view.FindViewById<StyleCheckbox>(Resource.Id.parkinglotCheckbox);
 
             var tvp = view.FindViewById<StyleTextView>(Resource.Id.parkinggarageText);
-            tvp.Configure(text: OnTheRoadResources.ParkingGarage, theme: Theme.Common.PrimaryText);
+            tvp.Configure(text: OnTheRoadResources.ParkingGarage, style: Core.Theme.Common.PrimaryText);
             tvp.Click += this.SpOnClick;
 
             var previewFilter1 = view.FindViewById(Resource.Id.parkinggarageView);
             previewFilter1.Click += SpOnClick;
 
             var tvc = view.FindViewById<StyleTextView>(Resource.Id.parkinglotText);
-            tvc.Configure(text: OnTheRoadResources.ParkingLot, theme: Theme.Common.PrimaryText);
+            tvc.Configure(text: OnTheRoadResources.ParkingLot, style: Core.Theme.Common.PrimaryText);
             tvc.Click += this.PartnertOnClick;
 
             var previewFilter = view.FindViewById(Resource.Id.parkinglotView);
@@ -60,15 +60,15 @@ namespace SyriLio.Droid
         {
             var analyticsService = DependencyService.Get<IAnalyticsService>();
             analyticsService.SendButtonEvent(
-                ButtonName.FilterDidSelect,
+                ButtonName.MapFilter,
                 parkingGarage.Checked
-                    ? ScreenName.ParkingGarageActivated
-                    : ScreenName.ParkingGarageDeactivated);
+                    ? ScreenName.MapFilterParkhausAn
+                    : ScreenName.MapFilterParkhausAus);
             analyticsService.SendButtonEvent(
-                ButtonName.FilterDidSelect,
+                ButtonName.MapFilter,
                 parkingLot.Checked
-                    ? ScreenName.ParkingLotActivated
-                    : ScreenName.ParkingLotDeactivated);
+                    ? ScreenName.MapFilterParkplatzAn
+                    : ScreenName.MapFilterParkplatzAus);
 
             this.adapter.SetFilter(
                 parkingGarage.Checked,

@@ -63,7 +63,7 @@ namespace SyriLio.Droid
 
         public override ScreenName ScreenName
         {
-            get { return ScreenName.OnTheRoadParking; }
+            get { return ScreenName.MapParkplaetze; }
         }
     }
 }

@@ -35,26 +35,17 @@ namespace SyriLio.Droid
 			this.model = model;
 
 			switch (model.Type) {
-			case GeoPointType.GasStation:
+			case GeoPointType.GAS_STATION:
 				icon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_petrolstation);
 				break;
-			case GeoPointType.LoadStation:
-				icon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_loadstation);
-				break;
-			case GeoPointType.ChargingStation:
+			case GeoPointType.CHARGE_POINT:
 				icon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_E_charging);
 				break;
-			case GeoPointType.CarSharingStation:
-				icon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_car_sharing);
-				break;
-			case GeoPointType.BikeSharingStation:
-				icon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_bycycle);
-				break;
-			case GeoPointType.City:
+			case GeoPointType.PARKING_SPACE:
 				var parkingSpace = model as ParkingSpace;
 				icon.SetImageResource (parkingSpace != null && parkingSpace.ParkingGarage ? Resource.Drawable.SELLALIX_GO_MAP_24px_parkinggarage : Resource.Drawable.SELLALIX_GO_MAP_24px_parkinglot);
 				break;
-			case GeoPointType.HotSpot:
+			case GeoPointType.HOTSPOT:
 				icon.SetImageResource (Resource.Drawable.SELLALIX_GO_MAP_24px_Hotspot);
 				break;
 			}

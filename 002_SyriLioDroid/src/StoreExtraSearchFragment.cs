@@ -29,21 +29,21 @@ namespace SyriLio.Droid
             this.heatPlus = view.FindViewById<StyleCheckbox>(Resource.Id.heatPlusCheckbox);
 
             var tvServicePoint = view.FindViewById<StyleTextView>(Resource.Id.servicePointText);
-            tvServicePoint.Configure(text: OnTheRoadResources.SELLALIXServicePoint, theme: Theme.Common.PrimaryText);
+            tvServicePoint.Configure(text: OnTheRoadResources.SELLALIXServicePoint, style: Core.Theme.Common.PrimaryText);
             tvServicePoint.Click += this.SpOnClick;
 
             var previewFilter = view.FindViewById(Resource.Id.servicePointView);
             previewFilter.Click += SpOnClick;
 
             var tvPartner = view.FindViewById<StyleTextView>(Resource.Id.partnerText);
-            tvPartner.Configure(text: OnTheRoadResources.SELLALIXPartner, theme: Theme.Common.PrimaryText);
+            tvPartner.Configure(text: OnTheRoadResources.SELLALIXPartner, style: Core.Theme.Common.PrimaryText);
             tvPartner.Click += this.PartnertOnClick;
 
             var previewFilter2 = view.FindViewById(Resource.Id.partnerView);
             previewFilter2.Click += PartnertOnClick;
 
             var tv = view.FindViewById<StyleTextView>(Resource.Id.heatText);
-            tv.Configure(text: OnTheRoadResources.SELLALIXHeatPlus, theme: Theme.Common.PrimaryText);
+            tv.Configure(text: OnTheRoadResources.SELLALIXHeatPlus, style: Core.Theme.Common.PrimaryText);
             tv.Click += this.HeatOnClick;
 
             var previewFilter4 = view.FindViewById(Resource.Id.heatView);
@@ -75,20 +75,20 @@ namespace SyriLio.Droid
         {
             var analyticsService = DependencyService.Get<IAnalyticsService>();
             analyticsService.SendButtonEvent(
-                ButtonName.FilterDidSelect,
+                ButtonName.MapFilter,
                 servicePoints.Checked
-                    ? ScreenName.ServicePointActivated
-                    : ScreenName.ServicePointDeactivated);
+                    ? ScreenName.MapFilterServicePunktAn
+                    : ScreenName.MapFilterServicePunktAus);
             analyticsService.SendButtonEvent(
-                ButtonName.FilterDidSelect,
+                ButtonName.MapFilter,
                 partner.Checked
-                    ? ScreenName.PartnerActivated
-                    : ScreenName.PartnerDeactivated);
+                    ? ScreenName.MapFilterResellerAn
+                    : ScreenName.MapFilterResellerAus);
             analyticsService.SendButtonEvent(
-                ButtonName.FilterDidSelect,
+                ButtonName.MapFilter,
                 heatPlus.Checked
-                    ? ScreenName.HeatInstallerActivated
-                    : ScreenName.HeatInstallerDeactivated);
+                    ? ScreenName.MapFilterWaermePlusAn
+                    : ScreenName.MapFilterWaermePlusAus);
 
             this.adapter.SetFilter(
                 servicePoints.Checked,

@@ -26,39 +26,11 @@ namespace SyriLio.Droid
 
         public override async Task<List<MapClusterItem>> GetMapMarkers(LatLngBounds box)
         {
-            var stores = new List<GeoPointViewModel>();
             try
             {
                 var service = DependencyService.Get<IMapsService>();
-                
-                if (this.ServicePoints)
-                {
-                    stores.AddRange(await service.GetSELLALIXServicePointsAsync(
-                        box.Southwest.Latitude,
-                        box.Southwest.Longitude,
-                        box.Northeast.Latitude,
-                        box.Northeast.Longitude));
-                }
 
-                if (this.Partner)
-                {
-                    stores.AddRange(await service.GetPartnersAsync(
-                        box.Southwest.Latitude,
-                        box.Southwest.Longitude,
-                        box.Northeast.Latitude,
-                        box.Northeast.Longitude));
-                }
-
-                if (this.HeatPlus)
-                {
-                    stores.AddRange(await service.GetHeatPlusPartnersAsync(
-                        box.Southwest.Latitude,
-                        box.Southwest.Longitude,
-                        box.Northeast.Latitude,
-                        box.Northeast.Longitude));
-                }
-
-                return stores.Select(GetClusterItem).ToList();
+                return (await service.GetStoresAsync(this.ServicePoints, this.Partner, this.HeatPlus)).Select(GetClusterItem).ToList();
             }
             catch (Exception)
             {
@@ -84,7 +56,7 @@ namespace SyriLio.Droid
 
         public override ScreenName ScreenName
         {
-            get { return ScreenName.OnTheRoadShop; }
+            get { return ScreenName.MapSELLALIXVorOrt; }
         }
 
         public void SetFilter(
