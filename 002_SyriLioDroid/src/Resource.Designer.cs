@@ -709,5 +709,169 @@ namespace SyriLio.Droid {
 			}
 		}
 	}
+	
+	// The resources of the app (Resources/ beside the project): ids in aapt's form, 0x7f<type><entry>.
+	public partial class Resource {
+		
+		public partial class Animation {
+			public const int activity_slide_center_to_left = 0x7f010000;
+			public const int activity_slide_left_to_center = 0x7f010001;
+			public const int card_animator_slide_out_top = 0x7f010002;
+			public const int card_animator_slide_up_fast = 0x7f010003;
+			public const int nothing = 0x7f010004;
+		}
+		
+		public partial class Attribute {
+			public const int runtimeTheme = 0x7f0301a0;
+		}
+		
+		public partial class Boolean {
+			public const int isTablet = 0x7f040000;
+		}
+		
+		public partial class Color {
+			public const int sellalix_grey = 0x7f050000;
+		}
+		
+		public partial class Drawable {
+			public const int bulb_off = 0x7f070000;
+			public const int ic_access_time_light_grey_36dp = 0x7f070001;
+			public const int ic_car_light_grey_36dp = 0x7f070002;
+			public const int ic_contact_phone_light_grey_36dp = 0x7f070003;
+			public const int ic_description_light_grey_36dp = 0x7f070004;
+			public const int ic_euro_light_grey_36dp = 0x7f070005;
+			public const int ic_search = 0x7f070006;
+			public const int ic_set_height_gray_light_36dp = 0x7f070007;
+			public const int parcopedia_icon = 0x7f070008;
+			public const int pin_bbz = 0x7f070009;
+			public const int pin_bbz_active = 0x7f07000a;
+			public const int pin_ec = 0x7f07000b;
+			public const int pin_ec_active = 0x7f07000c;
+			public const int pin_heatplus = 0x7f07000d;
+			public const int pin_heatplus_active = 0x7f07000e;
+			public const int pin_hotspot = 0x7f07000f;
+			public const int pin_hotspot_active = 0x7f070010;
+			public const int pin_parkgarage = 0x7f070011;
+			public const int pin_parkgarage_active = 0x7f070012;
+			public const int pin_parkspace = 0x7f070013;
+			public const int pin_parkspace_active = 0x7f070014;
+			public const int pin_petrol = 0x7f070015;
+			public const int pin_petrol_active = 0x7f070016;
+			public const int pin_sellalix = 0x7f070017;
+			public const int pin_sellalix_active = 0x7f070018;
+			public const int SELLALIX_GO_MAP_24px_E_charging = 0x7f070019;
+			public const int SELLALIX_GO_MAP_24px_Hotspot = 0x7f07001a;
+			public const int SELLALIX_GO_MAP_24px_navi = 0x7f07001b;
+			public const int SELLALIX_GO_MAP_24px_parkinggarage = 0x7f07001c;
+			public const int SELLALIX_GO_MAP_24px_parkinglot = 0x7f07001d;
+			public const int SELLALIX_GO_MAP_24px_petrolstation = 0x7f07001e;
+		}
+		
+		public partial class Id {
+			public const int alertBody = 0x7f080000;
+			public const int alertHeader = 0x7f080001;
+			public const int alertOk = 0x7f080002;
+			public const int applyButton = 0x7f080003;
+			public const int applyButton2 = 0x7f080004;
+			public const int base_fragment_error = 0x7f080005;
+			public const int base_fragment_loading_progress = 0x7f080006;
+			public const int bottom_sheet = 0x7f080007;
+			public const int bottombar = 0x7f080008;
+			public const int bottombarContainer = 0x7f080009;
+			public const int bottomSheetDescription = 0x7f08000a;
+			public const int bottomSheetDetailIcon = 0x7f08000b;
+			public const int bottomSheetDetailText1 = 0x7f08000c;
+			public const int bottomSheetDetailText2 = 0x7f08000d;
+			public const int bottomSheetHeader = 0x7f08000e;
+			public const int bottomSheetIcon = 0x7f08000f;
+			public const int bottomSheetMultipleHeader = 0x7f080010;
+			public const int bottomSheetResultCount = 0x7f080011;
+			public const int bottomSheetSingleHeader = 0x7f080012;
+			public const int bottomSheetStartNavigatorIcon = 0x7f080013;
+			public const int bsbWrapper = 0x7f080014;
+			public const int button_left = 0x7f080015;
+			public const int button_right = 0x7f080016;
+			public const int details_sheet_list = 0x7f080017;
+			public const int energy = 0x7f080018;
+			public const int errorDescription = 0x7f080019;
+			public const int errorHeader = 0x7f08001a;
+			public const int errorService = 0x7f08001b;
+			public const int ExtraFragment = 0x7f08001c;
+			public const int fragment_container = 0x7f08001d;
+			public const int gasstation = 0x7f08001e;
+			public const int heatPlusCheckbox = 0x7f08001f;
+			public const int heatText = 0x7f080020;
+			public const int heatView = 0x7f080021;
+			public const int hotspot = 0x7f080022;
+			public const int ImageView = 0x7f080023;
+			public const int mapview = 0x7f080024;
+			public const int parkinggarageCheckbox = 0x7f080025;
+			public const int parkinggarageText = 0x7f080026;
+			public const int parkinggarageView = 0x7f080027;
+			public const int parkinglotCheckbox = 0x7f080028;
+			public const int parkinglotText = 0x7f080029;
+			public const int parkinglotView = 0x7f08002a;
+			public const int partnerCheckbox = 0x7f08002b;
+			public const int partnerText = 0x7f08002c;
+			public const int partnerView = 0x7f08002d;
+			public const int progress = 0x7f08002e;
+			public const int reload = 0x7f08002f;
+			public const int Root = 0x7f080030;
+			public const int SearchText = 0x7f080031;
+			public const int SearchTextLayout = 0x7f080032;
+			public const int SearchTextMask = 0x7f080033;
+			public const int servicePointCheckbox = 0x7f080034;
+			public const int servicePointText = 0x7f080035;
+			public const int servicePointView = 0x7f080036;
+			public const int stores = 0x7f080037;
+			public const int title = 0x7f080038;
+			public const int tooBigArea = 0x7f080039;
+			public const int toolbar = 0x7f08003a;
+			
+			// The bottom bar's items (menu navigation_menu_bottombar) go by both names.
+			public const int sidemenu_itemSellalixLocal = 0x7f080037;
+			public const int sidemenu_itemHotSpots = 0x7f080022;
+			public const int sidemenu_itemElectricStations = 0x7f080018;
+			public const int sidemenu_itemGasStations = 0x7f08001e;
+		}
+		
+		public partial class Layout {
+			public const int activity_card = 0x7f0b0000;
+			public const int activity_on_the_road = 0x7f0b0001;
+			public const int activity_on_the_road_details_sheet = 0x7f0b0002;
+			public const int alert_sheet = 0x7f0b0003;
+			public const int base_fragment = 0x7f0b0004;
+			public const int details_sheet = 0x7f0b0005;
+			public const int details_sheet_poi_item = 0x7f0b0006;
+			public const int DetailsItemLiveAvailability = 0x7f0b0007;
+			public const int DetailsItemMultilineLabel = 0x7f0b0008;
+			public const int DetailsItemSingleLine = 0x7f0b0009;
+			public const int DetailsItemSingleLineButton = 0x7f0b000a;
+			public const int DetailsItemSingleLineButtonMulti = 0x7f0b000b;
+			public const int DetailsItemSingleLineCentered = 0x7f0b000c;
+			public const int DetailsItemTable = 0x7f0b000d;
+			public const int DetailsSheetLogo = 0x7f0b000e;
+			public const int FilterSheet = 0x7f0b000f;
+			public const int OnTheRoadFragment = 0x7f0b0010;
+			public const int ParkingExtraSearchFilter = 0x7f0b0011;
+			public const int StoreExtraSearchFilter = 0x7f0b0012;
+		}
+		
+		public partial class Menu {
+			public const int navigation_menu_bottombar = 0x7f0c0000;
+		}
+		
+		public partial class Styleable {
+			
+			public static int[] ActionBar, ActionBarLayout, ActionMenuItemView, ActionMenuView, ActionMode, ActivityChooserView, AlertDialog, AppBarLayout,
+				AppBarLayoutStates, AppBarLayout_Layout, AppCompatImageView, AppCompatSeekBar, AppCompatTextHelper, AppCompatTextView, AppCompatTheme, BottomNavigationView,
+				BottomSheetBehavior_Layout, ButtonBarLayout, CardView, CollapsingToolbarLayout, CollapsingToolbarLayout_Layout, ColorStateListItem, CompoundButton, CoordinatorLayout,
+				CoordinatorLayout_Layout, DesignTheme, DrawerArrowToggle, FloatingActionButton, FloatingActionButton_Behavior_Layout, FontFamily, FontFamilyFont, ForegroundLinearLayout,
+				LinearLayoutCompat, LinearLayoutCompat_Layout, ListPopupWindow, LoadingImageView, LottieAnimationView, MapAttrs, MediaRouteButton, MenuGroup,
+				MenuItem, MenuView, NavigationView, PopupWindow, PopupWindowBackgroundState, ProgressWheel, RecycleListView, RecyclerView,
+				ScrimInsetsFrameLayout, ScrollingViewBehavior_Layout, SearchView, SignInButton, SnackbarLayout, Spinner, SwitchCompat, TabItem,
+				TabLayout, TextAppearance, TextInputLayout, Toolbar, View, ViewBackgroundHelper, ViewStubCompat;
+		}
+	}
 }
 #pragma warning restore 1591
