@@ -1,3 +1,5 @@
+[assembly: Xamarin.Forms.Dependency(typeof(SyriLio.Droid.AuthenticationUIService))]
+
 namespace SyriLio.Droid
 {
 	using SyriLio.Resources;
