@@ -2,7 +2,6 @@
 // (a StandIn.Device.ViewParts entry for the FormsAppCompatActivity's content): an open alert, else the top
 // page (the last modal page or the main page) with its navigation bar, tabs and visible elements: texts,
 // buttons, entries, list rows, images and the views of renderers (web views); with their taps and typing.
-using System;
 using System.Linq;
 using StandIn;
 using Context = Android.Content.Context;
