@@ -20,10 +20,15 @@ namespace SyriLio.Tests
         /// <summary>The servers' address, as SYRILIO_SERVER has it.</summary>
         public static string Server { get; private set; }
 
+        /// <summary>The servers' data; tests may change it (e.g. a last-update date).</summary>
+        public static Backend.BackendData Data { get; private set; }
+
         [ModuleInitializer]
         internal static void Start()
         {
-            Server = Backend.BackendServer.Start("http://127.0.0.1:0").Urls.First();
+            var servers = Backend.BackendServer.Start("http://127.0.0.1:0");
+            Server = servers.Urls.First();
+            Data = (Backend.BackendData)servers.Services.GetService(typeof(Backend.BackendData));
             Environment.SetEnvironmentVariable("SYRILIO_SERVER", Server);
             StandIn.Device.Init(Directory.CreateTempSubdirectory("syrilio-tests-").FullName);
             Forms.Init(new FormsAppCompatActivity(), null);
