@@ -1,7 +1,8 @@
 // Stand-in for Mono.Android's Android.Content (Context, Intent), .Content.PM, .Content.Res, Android.Net.Uri,
 // Android.OS (Bundle, Build) and the framework constants Android.Resource and Android.Manifest.
 // Intents run on the device stand-in (StandIn.Device): an activity's intent starts it, another app's
-// intent is resolved against the device's installed packages and recorded.
+// intent is resolved against the device's installed packages and recorded; PackageManager gives an installed
+// app's launch intent.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
