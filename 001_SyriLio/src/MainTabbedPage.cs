@@ -5,6 +5,26 @@ namespace SyriLio
 {
     public class MainTabbedPage : TabbedPage
     {
+        private bool shown;
+
+        /// <summary>
+        /// On the first show the links menu is initialised and, until it is completed, the app tour shown.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+
+            if (!shown)
+            {
+                shown = true;
+                ReinitCurrentPage();
+                if (!Settings.AppTourCompleted)
+                {
+                    await Navigation.PushModalAsync(new Pages.AppTour.AppTourPage(this));
+                }
+            }
+        }
+
         protected override void OnCurrentPageChanged()
         {
             base.OnCurrentPageChanged();

@@ -19,7 +19,7 @@ using Xamarin.Forms.Xaml;
 namespace SyriLio
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class WebContainerPage : ContentPage, IWebContainerPage
+    public partial class WebContainerPage : ContentPage, IWebContainerPage, IRefreshable
     {
         private AuthService.AuthType requestedAuthType;
 
@@ -83,7 +83,8 @@ namespace SyriLio
                 }
             });
 
-            if (!LogoutFonDsl || !LogoutMofu || !LogoutEnergy)
+            // The portal is loaded once, as on iOS; a tab marked for reload is reloaded by Refresh.
+            if ((!LogoutFonDsl || !LogoutMofu || !LogoutEnergy) && !WebViewControl.LoadingFinished)
             {
                 if (Type == WebContainerPageType.DASHBOARD)
                 {
@@ -511,10 +512,16 @@ namespace SyriLio
 
         public void Reload()
         {
+            ShouldReload = true;
             ErrorView.IsVisible = false;
             LoadingContainer.IsVisible = true;
             ActivityIndicator.Play();
             Load();
+        }
+
+        public void Refresh()
+        {
+            Reload();
         }
 
         public static void SetLogoutMofu()

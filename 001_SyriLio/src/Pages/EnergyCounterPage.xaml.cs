@@ -44,6 +44,16 @@ namespace SyriLio.Pages
         {
             OnClosedEventHandler?.Invoke(this, new EventArgs());
         }
+
+        private void Send(object sender, EventArgs e)
+        {
+            OnReceivedReadingResult(new OnReceivedReadingResultArgs(Reading.Text, MeterDataType, Identifier));
+        }
+
+        private void Close(object sender, EventArgs e)
+        {
+            OnClosed();
+        }
     }
 
     public class OnReceivedReadingResultArgs : EventArgs
