@@ -91,6 +91,7 @@ namespace SyriLio.Droid
                 new IdStringPair(Resource.Id.sidemenu_itemHotSpots, OnTheRoadResources.BarItemHotspot),
                 new IdStringPair(Resource.Id.sidemenu_itemElectricStations, OnTheRoadResources.BarItemElectricStations),
                 new IdStringPair(Resource.Id.sidemenu_itemGasStations, OnTheRoadResources.BarItemGasStations),
+                new IdStringPair(Resource.Id.parking, OnTheRoadResources.BarItemParking),
             };
 			UseBottombar(Resource.Menu.navigation_menu_bottombar,fragment, menuLabels);
 

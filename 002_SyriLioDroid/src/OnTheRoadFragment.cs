@@ -121,6 +121,7 @@ namespace SyriLio.Droid
             this.mapAdapterService.AddMapAdapter(Resource.Id.hotspot, new HotspotMapAdapter());
             this.mapAdapterService.AddMapAdapter(Resource.Id.energy, new EnergyMapAdapter());
             this.mapAdapterService.AddMapAdapter(Resource.Id.gasstation, new GasStationsMapAdapter());
+            this.mapAdapterService.AddMapAdapter(Resource.Id.parking, new ParkingMapAdapter());
 
             this.SetHasOptionsMenu(true);
 
@@ -141,7 +142,7 @@ namespace SyriLio.Droid
             }
             else 
             {
-                ((OnTheRoadActivity)this.Activity).SelectBottombarItem(Resource.Id.stores);
+                ((OnTheRoadActivity)this.Activity).SelectBottombarItem(this.Arguments?.GetInt(OnTheRoadActivity.TAB_DEEPLINK) ?? Resource.Id.stores);
             }
         }        
         
@@ -551,6 +552,8 @@ namespace SyriLio.Droid
         public void OnCameraIdle()
         {
             this.clusterManager?.OnCameraIdle();
+            this.reloadButton.Visibility = this.CanShowParking() ? ViewStates.Visible : ViewStates.Gone;
+            this.tooBigArea.Visibility = this.CanShowParking() ? ViewStates.Gone : ViewStates.Visible;
         }
         
         /// <summary>

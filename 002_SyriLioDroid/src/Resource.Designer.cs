@@ -827,6 +827,7 @@ namespace SyriLio.Droid {
 			public const int title = 0x7f080038;
 			public const int tooBigArea = 0x7f080039;
 			public const int toolbar = 0x7f08003a;
+			public const int parking = 0x7f08003b;
 			
 			// The bottom bar's items (menu navigation_menu_bottombar) go by both names.
 			public const int sidemenu_itemSellalixLocal = 0x7f080037;
