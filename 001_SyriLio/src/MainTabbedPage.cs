@@ -54,12 +54,12 @@ namespace SyriLio
         /// <summary>
         /// Runs the set-up of the shown tab again: the links menu is initialised, a web tab reloaded.
         /// </summary>
-        public void ReinitCurrentPage()
+        public async void ReinitCurrentPage()
         {
             Page page = (CurrentPage as NavigationPage)?.CurrentPage;
             if (page is MenuPage menuPage)
             {
-                _ = menuPage.Init(this);
+                await menuPage.Init(this);
             }
             else if (page is WebContainerPage webContainerPage)
             {
