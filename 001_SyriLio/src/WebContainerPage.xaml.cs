@@ -83,7 +83,7 @@ namespace SyriLio
                 }
             });
 
-            // The portal is loaded once, as on iOS; a tab marked for reload is reloaded by Refresh.
+            // Navigates only until the portal has loaded: navigating on every appearing discarded the meter reading handed over when EnergyCounterPage closed.
             if ((!LogoutFonDsl || !LogoutMofu || !LogoutEnergy) && !WebViewControl.LoadingFinished)
             {
                 if (Type == WebContainerPageType.DASHBOARD)
