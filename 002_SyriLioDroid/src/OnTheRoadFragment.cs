@@ -552,8 +552,9 @@ namespace SyriLio.Droid
         public void OnCameraIdle()
         {
             this.clusterManager?.OnCameraIdle();
-            this.reloadButton.Visibility = this.CanShowParking() ? ViewStates.Visible : ViewStates.Gone;
-            this.tooBigArea.Visibility = this.CanShowParking() ? ViewStates.Gone : ViewStates.Visible;
+            bool canShowParking = this.CanShowParking();
+            this.reloadButton.Visibility = canShowParking ? ViewStates.Visible : ViewStates.Gone;
+            this.tooBigArea.Visibility = canShowParking ? ViewStates.Gone : ViewStates.Visible;
         }
         
         /// <summary>
