@@ -49,6 +49,7 @@ namespace SyriLio.Droid
 
             var authenticator = service.GetOAuth2Authenticator();
             var dismissHandler = DismissHandler;
+            DismissHandler = null;
             Title = authenticator.Title;
             authenticator.Completed += (sender, args) => RunOnUiThread(() =>
             {
