@@ -1,7 +1,7 @@
-using System;
 using System.IO;
 using System.Threading.Tasks;
 using SyriLio.Services;
+using DependencyService = Xamarin.Forms.DependencyService;
 
 [assembly: Xamarin.Forms.Dependency(typeof(SyriLio.Droid.SaveFile))]
 
@@ -14,7 +14,7 @@ namespace SyriLio.Droid
         /// </summary>
         public async Task<string> SaveFiles(string filename, byte[] bytes)
         {
-            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create), filename);
+            var path = DependencyService.Get<IPathService>().DocumentDirectory(filename);
             await File.WriteAllBytesAsync(path, bytes);
             return path;
         }
