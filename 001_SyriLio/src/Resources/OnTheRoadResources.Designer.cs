@@ -98,6 +98,12 @@ namespace SyriLio.Resources {
             }
         }
 
+        public static string HotspotLoginInfo {
+            get {
+                return ResourceManager.GetString("HotspotLoginInfo", resourceCulture);
+            }
+        }
+
         public static string SELLALIXServicePointPromotionText {
             get {
                 return ResourceManager.GetString("SELLALIXServicePointPromotionText", resourceCulture);
@@ -164,12 +170,6 @@ namespace SyriLio.Resources {
             }
         }
 
-        public static string SubHeaderSELLALIXLocal {
-            get {
-                return ResourceManager.GetString("SubHeaderSELLALIXLocal", resourceCulture);
-            }
-        }
-
         public static string SubHeaderHotspot {
             get {
                 return ResourceManager.GetString("SubHeaderHotspot", resourceCulture);
@@ -209,12 +209,6 @@ namespace SyriLio.Resources {
         public static string SearchStores {
             get {
                 return ResourceManager.GetString("SearchStores", resourceCulture);
-            }
-        }
-
-        public static string SearchSELLALIXLocal {
-            get {
-                return ResourceManager.GetString("SearchSELLALIXLocal", resourceCulture);
             }
         }
 

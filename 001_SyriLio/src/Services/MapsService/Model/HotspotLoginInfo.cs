@@ -1,3 +1,5 @@
+using SyriLio.Resources;
+
 namespace SyriLio.Services.MapsService.Model
 {
     /// <summary>
@@ -15,10 +17,7 @@ namespace SyriLio.Services.MapsService.Model
 
         public HotspotLoginInfo()
         {
-            LoginInfo = "<b>So surfen Sie am Hotspot:</b><br/>"
-                + "1. WLAN &quot;SELLALIX Hotspot&quot; auswählen.<br/>"
-                + "2. Browser öffnen, die Anmeldeseite erscheint.<br/>"
-                + "3. Nutzungsbedingungen bestätigen und lossurfen.";
+            LoginInfo = OnTheRoadResources.HotspotLoginInfo;
         }
     }
 }
