@@ -7,6 +7,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using SyriLio.Services.AuthService;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -22,6 +24,27 @@ namespace SyriLio.Tests
 
         /// <summary>The servers' data; tests may change it (e.g. a last-update date).</summary>
         public static Backend.BackendData Data { get; private set; }
+
+        /// <summary>The sign-in services of TK, Mofu and E.</summary>
+        public static IAuthenticatorService[] Services => new IAuthenticatorService[]
+        {
+            DependencyService.Get<TKAuthenticatorService>(), DependencyService.Get<MofuAuthenticatorService>(), DependencyService.Get<EAuthenticatorService>()
+        };
+
+        /// <summary>The device's screen as text, Device.Describe's lines.</summary>
+        public static string Screen => string.Join("\n", StandIn.Device.Describe());
+
+        /// <summary>Starts the app on a device with a new data folder and new properties, no account signed in.</summary>
+        public static void StartApp(bool tourCompleted = true, bool tkIsLoggedIn = false)
+        {
+            StandIn.Device.Init(Directory.CreateTempSubdirectory("syrilio-device-").FullName);
+            Task.WaitAll(Services.Select(service => Task.Run(service.LogoutAsync)).ToArray());
+            Application.Current.Properties.Clear();
+            Settings.AppTourCompleted = tourCompleted;
+            Application.Current.Properties["TkIsLoggedIn"] = tkIsLoggedIn;
+            Application.Current.SavePropertiesAsync().Wait();
+            StandIn.Device.Start(typeof(Droid.MainActivity).Assembly);
+        }
 
         [ModuleInitializer]
         internal static void Start()

@@ -8,6 +8,7 @@ using SyriLio.Services;
 using Xamarin.Forms;
 using Xunit;
 using Device = StandIn.Device;
+using static SyriLio.Tests.DeviceFixture;
 
 namespace SyriLio.Tests
 {
@@ -30,8 +31,6 @@ namespace SyriLio.Tests
                 Device.Tap(item);
             }
         }
-
-        private static string Screen => string.Join("\n", Device.Describe());
 
         /// <summary>The map at an empty spot with count parking spaces close together, loaded.</summary>
         private static void WithParkingSpaces(int count, Action test)

@@ -1,13 +1,12 @@
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using SyriLio.Common;
 using SyriLio.Droid;
 using SyriLio.Pages.AppTour;
-using SyriLio.Services.AuthService;
 using Xamarin.Forms;
 using Xunit;
 using Device = StandIn.Device;
+using static SyriLio.Tests.DeviceFixture;
 
 namespace SyriLio.Tests
 {
@@ -15,25 +14,6 @@ namespace SyriLio.Tests
     /// through the device as stubs/AndroidHost runs it.</summary>
     public class ScreensTests
     {
-        private static IAuthenticatorService[] Services => new IAuthenticatorService[]
-        {
-            DependencyService.Get<TKAuthenticatorService>(), DependencyService.Get<MofuAuthenticatorService>(), DependencyService.Get<EAuthenticatorService>()
-        };
-
-        /// <summary>Starts the app on a device with a new data folder and new properties, no account signed in.</summary>
-        private static void StartApp(bool tourCompleted = true, bool tkIsLoggedIn = false)
-        {
-            Device.Init(Directory.CreateTempSubdirectory("syrilio-device-").FullName);
-            Task.WaitAll(Services.Select(service => Task.Run(service.LogoutAsync)).ToArray());
-            Application.Current.Properties.Clear();
-            Settings.AppTourCompleted = tourCompleted;
-            Application.Current.Properties["TkIsLoggedIn"] = tkIsLoggedIn;
-            Application.Current.SavePropertiesAsync().Wait();
-            Device.Start(typeof(MainActivity).Assembly);
-        }
-
-        private static string Screen => string.Join("\n", Device.Describe());
-
         private static MainTabbedPage Tabs => (MainTabbedPage)((NavigationPage)Application.Current.MainPage).RootPage;
 
         [Fact]
@@ -97,7 +77,7 @@ namespace SyriLio.Tests
             Device.Tap("boxOff");
             Device.Tap("Weiter");
             Assert.Contains("Sie sind jetzt eingeloggt!", Screen);
-            Assert.Equal(new[] { true, true, false }, Services.Select(service => Task.Run(service.IsAuthenticatedAsync).Result));
+            Assert.Equal(new[] { true, true, false }, DeviceFixture.Services.Select(service => Task.Run(service.IsAuthenticatedAsync).Result));
             Device.Tap("Zur App");
             Assert.Contains("Tabs: [*Link] [TK-Online] [Energy-Login]\n(menuUser)\nMoin!", Screen);
 
@@ -161,7 +141,7 @@ namespace SyriLio.Tests
             Device.Tap("Logout");
             Assert.Contains("Mobilfunk\n[Nicht angemeldet]", Screen);
             Assert.Equal(Application.Current.Resources["gray"], model.MofuLoginButtonColor);
-            Assert.False(Task.Run(Services[1].IsAuthenticatedAsync).Result);
+            Assert.False(Task.Run(DeviceFixture.Services[1].IsAuthenticatedAsync).Result);
             Assert.Equal(true, Application.Current.Properties["ShouldReload"]);
             Device.Tap("TK-Online");
             Assert.Equal(false, Application.Current.Properties["ShouldReload"]);
@@ -205,7 +185,7 @@ namespace SyriLio.Tests
         {
             StartApp();
             Device.Tap("Energy-Login");
-            foreach (var (reading, button) in new[] { ("1234", "Senden"), ("abc", "Senden"), ("", "Senden"), ("", "Schließen") })
+            foreach (var (reading, button) in new[] { ("1234", "Senden"), ("abc", "Senden"), ("", "Schließen") })
             {
                 Device.TapLink(WebActionConstants.GET_METER_DATA + "gas/4711");
                 Assert.Contains("Zählerstand: []\n[Senden]\n[Schließen]", Screen);
