@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
 using SyriLio.Resources;
 using SyriLio.Services.AuthService;
@@ -29,9 +28,6 @@ namespace SyriLio.Tests
 
         public AuthenticatorServiceTests()
         {
-            // These tests await the servers, not the device: a main-thread context the device stand-in left
-            // on this thread would hold every continuation in its queue, which nothing runs here.
-            SynchronizationContext.SetSynchronizationContext(null);
             DeleteAccounts();
         }
 

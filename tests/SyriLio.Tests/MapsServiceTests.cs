@@ -16,20 +16,14 @@ namespace SyriLio.Tests
     {
         private readonly IMapsService maps = DependencyService.Get<IMapsService>();
 
-        // The test thread is the device's main thread, whose queue nothing runs here: the calls run off it.
-        private static T Call<T>(Func<Task<T>> call)
-        {
-            return Task.Run(call).GetAwaiter().GetResult();
-        }
-
         [Fact]
-        public void StoresAreReadFromTheDatabaseUntilTheServerHasANewerDate()
+        public async Task StoresAreReadFromTheDatabaseUntilTheServerHasANewerDate()
         {
             MarkChanged("stores");
-            var fetched = Call(() => maps.GetStoresAsync(true, true, true));
-            var kept = Call(() => maps.GetStoresAsync(true, true, true));
+            var fetched = await maps.GetStoresAsync(true, true, true);
+            var kept = await maps.GetStoresAsync(true, true, true);
             MarkChanged("reseller");
-            var refetched = Call(() => maps.GetStoresAsync(true, true, true));
+            var refetched = await maps.GetStoresAsync(true, true, true);
 
             Assert.Contains(fetched, point => point.Name == "SELLALIX Servicepunkt Hagen");
             Assert.DoesNotContain(fetched, point => point.Name == "Telefonladen Menden");
@@ -39,11 +33,11 @@ namespace SyriLio.Tests
         }
 
         [Fact]
-        public void StoresAreFilteredByServicePointResellerAndWaermePlus()
+        public async Task StoresAreFilteredByServicePointResellerAndWaermePlus()
         {
-            var servicePoints = Call(() => maps.GetStoresAsync(true, false, false));
-            var resellers = Call(() => maps.GetStoresAsync(false, true, false));
-            var waermePlus = Assert.Single(Call(() => maps.GetStoresAsync(false, false, true)));
+            var servicePoints = await maps.GetStoresAsync(true, false, false);
+            var resellers = await maps.GetStoresAsync(false, true, false);
+            var waermePlus = Assert.Single(await maps.GetStoresAsync(false, false, true));
 
             Assert.NotEmpty(servicePoints);
             Assert.All(servicePoints, point => Assert.Equal(GeoPointType.SERVICE_POINT, point.Type));
@@ -53,34 +47,34 @@ namespace SyriLio.Tests
         }
 
         [Fact]
-        public void GasStationsLeaveOutDeletedOnesAndThoseWithoutTag7()
+        public async Task GasStationsLeaveOutDeletedOnesAndThoseWithoutTag7()
         {
             MarkChanged("gasstations");
-            var gasstations = Call(() => maps.GetGasstationsAsync());
+            var gasstations = await maps.GetGasstationsAsync();
 
             Assert.Equal(new[] { "Erdgastankstelle Hagen-Eckesey", "Erdgastankstelle Iserlohn-Letmathe" }, gasstations.Select(station => station.Name));
         }
 
         [Fact]
-        public void HotspotsAndChargePointsAreKeptOnceFetched()
+        public async Task HotspotsAndChargePointsAreKeptOnceFetched()
         {
-            var hotspots = Call(() => maps.GetHotspotsAsync());
-            var chargePoints = Call(() => maps.GetChargePointsAsync());
+            var hotspots = await maps.GetHotspotsAsync();
+            var chargePoints = await maps.GetChargePointsAsync();
 
             Assert.Contains(hotspots, hotspot => hotspot.Brand == HotspotBrand.mivotra);
-            Assert.Equal(hotspots.Select(hotspot => hotspot.ID), Call(() => maps.GetHotspotsAsync()).Select(hotspot => hotspot.ID));
+            Assert.Equal(hotspots.Select(hotspot => hotspot.ID), (await maps.GetHotspotsAsync()).Select(hotspot => hotspot.ID));
             Assert.Equal(CellTypes.HotspotLoginInfoCell, Assert.Single(hotspots[0].DetailCells()).CellType);
-            Assert.Equal(chargePoints.Select(point => point.ID), Call(() => maps.GetChargePointsAsync()).Select(point => point.ID));
+            Assert.Equal(chargePoints.Select(point => point.ID), (await maps.GetChargePointsAsync()).Select(point => point.ID));
             Assert.Contains(chargePoints, point => point.StationId == "DE*SLX*E1001");
         }
 
         [Fact]
-        public void ParkingSpacesOfTheBoxAreFilteredByLotsAndGarages()
+        public async Task ParkingSpacesOfTheBoxAreFilteredByLotsAndGarages()
         {
             // Hagen's centre: Iserlohn's spaces lie outside.
-            var all = Call(() => maps.GetParkingSpacesAsync(51.35, 7.45, 51.37, 7.48));
-            var lots = Call(() => maps.GetParkingSpacesAsync(51.35, 7.45, 51.37, 7.48, true, false));
-            var garages = Call(() => maps.GetParkingSpacesAsync(51.35, 7.45, 51.37, 7.48, false, true));
+            var all = await maps.GetParkingSpacesAsync(51.35, 7.45, 51.37, 7.48);
+            var lots = await maps.GetParkingSpacesAsync(51.35, 7.45, 51.37, 7.48, true, false);
+            var garages = await maps.GetParkingSpacesAsync(51.35, 7.45, 51.37, 7.48, false, true);
 
             Assert.Equal(3, all.Count);
             Assert.Equal("Parkplatz Hauptbahnhof", Assert.Single(lots).Name);
@@ -96,14 +90,14 @@ namespace SyriLio.Tests
         }
 
         [Fact]
-        public void AFailedRequestIsAnErrorNotAnEmptyList()
+        public async Task AFailedRequestIsAnErrorNotAnEmptyList()
         {
             var lastUpdate = DeviceFixture.Data.Json["lastUpdate"].AsObject();
             var date = lastUpdate["gasstations"];
             lastUpdate.Remove("gasstations");
             try
             {
-                Assert.Throws<HttpRequestException>(() => Call(() => maps.GetGasstationsAsync()));
+                await Assert.ThrowsAsync<HttpRequestException>(() => maps.GetGasstationsAsync());
             }
             finally
             {

@@ -224,7 +224,7 @@ namespace StandIn
         /// client may take it over); runs until idle. False if no web page is on screen.</summary>
         public static bool TapLink(string url)
         {
-            MakeMainThread();
+            using var restore = MakeMainThread();
             LinkTarget = null;
             ReadScreen();
             LinkTarget?.Navigate(url);

@@ -61,7 +61,8 @@ namespace StandIn
         internal static object Focused;
         private static int mainThread;
 
-        /// <summary>Resets the device and makes the calling thread its main thread; HOME becomes dataDir. The app's
+        /// <summary>Resets the device and makes the calling thread its main thread (the entry points below install
+        /// the device's SynchronizationContext while they run); HOME becomes dataDir. The app's
         /// data folder, Environment.SpecialFolder.Personal, is then dataDir/Documents on .NET for Linux (empty
         /// unless it exists, so it is made here).</summary>
         public static void Init(string dataDir)
@@ -93,7 +94,7 @@ namespace StandIn
             Position = position?.Length == 2
                 ? (double.Parse(position[0], CultureInfo.InvariantCulture), double.Parse(position[1], CultureInfo.InvariantCulture))
                 : ((double, double)?)null;
-            MakeMainThread();
+            mainThread = Environment.CurrentManagedThreadId;
         }
 
         public static bool IsMainThread => Environment.CurrentManagedThreadId == mainThread;
@@ -130,7 +131,7 @@ namespace StandIn
         /// An exception of the app's code comes out here, as it would end the app on a phone.</summary>
         public static void RunUntilIdle(TimeSpan? quiet = null)
         {
-            MakeMainThread();
+            using var restore = MakeMainThread();
             var clock = Stopwatch.StartNew();
             var last = TimeSpan.Zero;
             while (true)
@@ -171,7 +172,7 @@ namespace StandIn
         /// <summary>Starts the intent's activity as the launcher would and runs until idle.</summary>
         public static Activity Start(Intent intent)
         {
-            MakeMainThread();
+            using var restore = MakeMainThread();
             Launch(intent, null);
             RunUntilIdle();
             return CurrentActivity;
@@ -180,7 +181,7 @@ namespace StandIn
         /// <summary>The back key: the current activity's OnBackPressed.</summary>
         public static void Back()
         {
-            MakeMainThread();
+            using var restore = MakeMainThread();
             CurrentActivity?.OnBackPressed();
             RunUntilIdle();
         }
@@ -323,10 +324,20 @@ namespace StandIn
             return Refused.Contains(permission) && !Granted.Contains(permission);
         }
 
-        private static void MakeMainThread()
+        /// <summary>Makes the calling thread the main thread with the device's context; disposing puts back its previous context.</summary>
+        private static Restore MakeMainThread()
         {
+            var restore = new Restore();
             mainThread = Environment.CurrentManagedThreadId;
             SynchronizationContext.SetSynchronizationContext(context);
+            return restore;
+        }
+
+        private sealed class Restore : IDisposable
+        {
+            private readonly SynchronizationContext previous = SynchronizationContext.Current;
+
+            public void Dispose() => SynchronizationContext.SetSynchronizationContext(previous);
         }
 
         /// <summary>Sends awaits back to the main thread and counts the running async void methods and stand-in work.</summary>

@@ -123,7 +123,7 @@ namespace StandIn
         /// it) and runs until idle; false if nothing has that label.</summary>
         public static bool Tap(string text)
         {
-            MakeMainThread();
+            using var restore = MakeMainThread();
             var taps = ReadScreen().Taps;
             var action = taps.FirstOrDefault(t => t.Label == text).Action
                 ?? taps.FirstOrDefault(t => string.Equals(t.Label, text, StringComparison.OrdinalIgnoreCase)).Action
@@ -136,7 +136,7 @@ namespace StandIn
         /// <summary>Types text into the focused field (else the first on screen) and runs until idle.</summary>
         public static bool Type(string text)
         {
-            MakeMainThread();
+            using var restore = MakeMainThread();
             var edits = ReadScreen().Edits;
             var edit = edits.FirstOrDefault(e => e.Owner == Focused).Type ?? edits.FirstOrDefault().Type;
             edit?.Invoke(text);
