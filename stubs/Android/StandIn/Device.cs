@@ -190,11 +190,11 @@ namespace StandIn
         {
             var owner = context;
             owner.OperationStarted();
-            Task.Run(work).ContinueWith(t => Post(() =>
+            Task.Run(work).ContinueWith(t => owner.Post(_ =>
             {
                 owner.OperationCompleted();
                 done(t.GetAwaiter().GetResult());
-            }), TaskScheduler.Default);
+            }, null), TaskScheduler.Default);
         }
 
         /// <summary>An activity's intent starts it on the main thread; another app's intent goes to that app.</summary>
@@ -345,7 +345,14 @@ namespace StandIn
         {
             internal int Operations;
 
-            public override void Post(SendOrPostCallback d, object state) => Device.Post(() => d(state));
+            /// <summary>Queues d for the main thread; a post of an older device's context is dropped.</summary>
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                if (this == context)
+                {
+                    Device.Post(() => d(state));
+                }
+            }
 
             public override void OperationStarted() => Interlocked.Increment(ref Operations);
 
