@@ -1,10 +1,12 @@
 // Stand-in for Xamarin.Auth's OAuth2Authenticator (with the browser part of its WebRedirectAuthenticator
 // base) and its event argument types: builds the authorize URL, takes the code from the redirect,
-// exchanges it (or any other grant form) at the access token URL and raises Completed or Error.
+// exchanges it (or any other grant form) at the access token URL and raises Completed or Error (on the
+// caller's synchronization context, if it has one).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -130,7 +132,7 @@ namespace Xamarin.Auth
                     {
                         OnRetrievedAccountProperties(task.Result);
                     }
-                });
+                }, SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
             }
         }
 
@@ -186,7 +188,7 @@ namespace Xamarin.Auth
                 {
                     Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(new Account(task.Result, accountProperties)));
                 }
-            });
+            }, SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
         }
 
         protected virtual void OnError(Exception exception)

@@ -1,9 +1,10 @@
 // Stand-in for Xamarin.Auth's Android part: OAuth2Authenticator.GetUI(Context) and the browser activity it
 // starts (WebAuthenticatorActivity). The browser fetches the authenticator's initial URL over HTTP without
 // following redirects and hands that URL and each redirect's Location to OnPageLoading, as the web view's
-// page-started callback does. It loads only pages of the initial URL's server: a URL elsewhere (the app's
-// redirect URL) is the authenticator's to take, and the browser waits (Device.MaxBusyWait at most) for it to
-// complete. The page it stops at shows as text. Completed (a login, or back: OnCancelled) closes the browser.
+// page-started callback does (on the main thread). It loads only pages of the initial URL's server: a URL
+// elsewhere (the app's redirect URL) is the authenticator's to take, and the browser waits (Device.MaxBusyWait
+// at most) for it to complete. The page it stops at shows as text. Completed (a login, or back: OnCancelled)
+// closes the browser.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -72,7 +73,8 @@ namespace Xamarin.Auth
             {
                 while (true)
                 {
-                    authenticator.OnPageLoading(url);
+                    var loading = url;
+                    RunOnUiThread(() => authenticator.OnPageLoading(loading));
                     if (url.GetLeftPart(UriPartial.Authority) != server)
                     {
                         return done.Task.Wait(Device.MaxBusyWait) ? done.Task.Result : url.AbsoluteUri;
