@@ -36,10 +36,7 @@ namespace Xamarin.Auth
     {
         public static AccountStore Create()
         {
-            // The app's data folder. On .NET 8+ for Linux, Personal is $HOME/Documents and reads as ""
-            // until it exists, hence Create.
-            string folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
-            return new FileAccountStore(Path.Combine(folder, "Xamarin.Auth.accounts.json"));
+            return new FileAccountStore();
         }
 
         public abstract Task<List<Account>> FindAccountsForServiceAsync(string serviceId);
@@ -52,12 +49,11 @@ namespace Xamarin.Auth
     internal sealed class FileAccountStore : AccountStore
     {
         private static readonly object FileLock = new object();
-        private readonly string path;
 
-        public FileAccountStore(string path)
-        {
-            this.path = path;
-        }
+        // In the app's data folder, found on each call (the folder moves with HOME). On .NET 8+ for Linux,
+        // Personal is $HOME/Documents and reads as "" until it exists, hence Create.
+        private static string FilePath => Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create), "Xamarin.Auth.accounts.json");
 
         public override Task<List<Account>> FindAccountsForServiceAsync(string serviceId)
         {
@@ -94,7 +90,7 @@ namespace Xamarin.Auth
                 change(accounts);
                 try
                 {
-                    File.WriteAllText(path, JsonConvert.SerializeObject(all));
+                    File.WriteAllText(FilePath, JsonConvert.SerializeObject(all));
                 }
                 catch (IOException e)
                 {
@@ -108,8 +104,8 @@ namespace Xamarin.Auth
         {
             try
             {
-                return File.Exists(path)
-                    ? JsonConvert.DeserializeObject<Dictionary<string, List<Account>>>(File.ReadAllText(path))
+                return File.Exists(FilePath)
+                    ? JsonConvert.DeserializeObject<Dictionary<string, List<Account>>>(File.ReadAllText(FilePath))
                     : new Dictionary<string, List<Account>>();
             }
             catch (Exception e) when (e is IOException || e is JsonException)

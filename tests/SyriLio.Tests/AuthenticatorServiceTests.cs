@@ -20,8 +20,8 @@ namespace SyriLio.Tests
     {
         private static readonly HttpClient Browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
 
-        // New instances of the registered services: one made earlier keeps the account store of the data
-        // folder it was made in, and the device tests start each device with a new one.
+        // New instances of the registered services: the registered ones carry the handlers of the pages
+        // the device tests made (LoginPage), which would run here.
         private readonly TKAuthenticatorService tk = DependencyService.Get<TKAuthenticatorService>(DependencyFetchTarget.NewInstance);
         private readonly EAuthenticatorService energy = DependencyService.Get<EAuthenticatorService>(DependencyFetchTarget.NewInstance);
         private readonly MofuAuthenticatorService mofu = DependencyService.Get<MofuAuthenticatorService>(DependencyFetchTarget.NewInstance);
