@@ -1,5 +1,5 @@
-// Stand-in for Lottie.Forms' AnimationView: a view that names its animation file and keeps whether
-// it plays (a platform renderer would draw it).
+// Stand-in for Lottie.Forms' AnimationView: a view that names its animation file (a platform renderer
+// would draw and play it).
 using Xamarin.Forms;
 
 namespace Lottie.Forms
@@ -12,16 +12,12 @@ namespace Lottie.Forms
 
         public bool Loop { get; set; }
 
-        public bool IsPlaying { get; private set; }
-
         public void Play()
         {
-            IsPlaying = true;
         }
 
         public void Pause()
         {
-            IsPlaying = false;
         }
     }
 }

@@ -11,10 +11,7 @@ namespace SQLiteNetExtensions.Attributes
     {
         public ForeignKeyAttribute(Type foreignType)
         {
-            ForeignType = foreignType;
         }
-
-        public Type ForeignType { get; }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
@@ -22,9 +19,6 @@ namespace SQLiteNetExtensions.Attributes
     {
         public TextBlobAttribute(string textProperty)
         {
-            TextProperty = textProperty;
         }
-
-        public string TextProperty { get; }
     }
 }

@@ -78,8 +78,6 @@ namespace Xam.Plugin.WebView.Abstractions.Enumerations
 {
     public enum WebViewContentType
     {
-        Internet,
-        LocalFile,
-        StringData
+        Internet
     }
 }

@@ -55,10 +55,5 @@ namespace Xamarin.Auth
         }
 
         public HttpStatusCode StatusCode => message.StatusCode;
-
-        public Task<string> GetResponseTextAsync()
-        {
-            return message.Content.ReadAsStringAsync();
-        }
     }
 }

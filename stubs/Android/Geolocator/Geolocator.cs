@@ -58,9 +58,6 @@ namespace Plugin.Geolocator.Abstractions
     {
         public GeolocationException(GeolocationError error) : base("A geolocation error occurred: " + error)
         {
-            Error = error;
         }
-
-        public GeolocationError Error { get; }
     }
 }

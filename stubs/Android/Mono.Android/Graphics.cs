@@ -4,7 +4,6 @@
 using System.Globalization;
 using System.Net;
 using System.Text.RegularExpressions;
-using Android.Graphics.Drawables;
 using Java.Lang;
 
 namespace Android.Graphics
@@ -126,7 +125,6 @@ namespace Android.Util
 
     public enum ComplexUnitType
     {
-        Px = 0,
         Dip = 1,
         Sp = 2
     }
@@ -210,7 +208,6 @@ namespace Android.Text
 
         public interface IImageGetter
         {
-            Drawable GetDrawable(string source);
         }
 
         public interface ITagHandler

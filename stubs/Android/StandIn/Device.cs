@@ -55,8 +55,6 @@ namespace StandIn
 
         public static Activity CurrentActivity => Stack.LastOrDefault();
 
-        public static IReadOnlyList<Activity> Activities => Stack;
-
         internal static string HudText;
         internal static object Focused;
         private static int mainThread;
