@@ -143,6 +143,11 @@ namespace StandIn
                         var busy = context.Operations > 0;
                         if (idle >= (quiet ?? Quiet) && (!busy || idle >= MaxBusyWait))
                         {
+                            if (busy)
+                            {
+                                Console.Error.WriteLine("RunUntilIdle: " + context.Operations + " operation(s) still running after " + MaxBusyWait);
+                            }
+
                             return;
                         }
 
