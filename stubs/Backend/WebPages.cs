@@ -1,5 +1,6 @@
 // Stands in for the web site and the customer portals: a plain page at each page URL of the app (data.json
-// "pages") and an invoice PDF, made here, at /dokumente/rechnung.pdf.
+// "pages", with a link and an inline script where the entry has them) and an invoice PDF, made here, at
+// /dokumente/rechnung.pdf.
 using System.Net;
 using System.Text;
 
@@ -12,8 +13,10 @@ static class WebPages
         foreach (var page in data.Json["pages"].AsArray())
         {
             string title = WebUtility.HtmlEncode((string)page["title"]), text = WebUtility.HtmlEncode((string)page["text"]);
+            var link = page["link"] == null ? "" : $"<p><a href=\"{page["link"]["path"]}\">{WebUtility.HtmlEncode((string)page["link"]["text"])}</a></p>";
+            var script = page["script"] == null ? "" : $"<script>{page["script"]}</script>";
             var html = $"<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>{title}</title></head>\n"
-                + $"<body><h1>{title}</h1><p>{text}</p></body></html>\n";
+                + $"<body><h1>{title}</h1><p>{text}</p>{link}{script}</body></html>\n";
             app.MapGet((string)page["path"], () => Results.Content(html, "text/html; charset=utf-8"));
         }
         app.MapGet("/dokumente/rechnung.pdf", () =>

@@ -181,6 +181,24 @@ namespace SyriLio.Tests
         }
 
         [Fact]
+        public void TheLoginPageShowsTheEnergyPortalsSignInUntilItsLogout()
+        {
+            StartApp();
+            Device.Tap("Energy-Login");
+            Device.TapLink(Constants.ENERGY_URL + "/login");
+            Device.Tap("Link");
+            Device.Start(typeof(MainActivity).Assembly);
+            Device.Tap("Logout");
+            Assert.Contains("Energie\n[Logout]", Screen);
+
+            Device.Tap("Logout");
+            Device.Tap("Energy-Login");
+            Assert.Contains("Web: Abgemeldet (" + Constants.ENERGY_LOGOUT_URL + ")", Screen);
+            Device.Tap("Link");
+            Assert.Contains("Energie\n[Nicht angemeldet]", Screen);
+        }
+
+        [Fact]
         public void AMeterReadingIsEnteredAndHandedToThePortal()
         {
             StartApp();

@@ -1,8 +1,9 @@
 // Stand-in for Mono.Android's Android.Webkit: WebView, WebViewClient and the request and error it reports.
 // The web view loads a page over HTTP (its title and text show on the device's screen); a navigation that
 // the page starts (a tapped link, StandIn.Device.TapLink) is first offered to the client's
-// ShouldOverrideUrlLoading; a transport failure calls OnReceivedError. There is no JavaScript engine: a
-// script is recorded (shown as "script: ...") and answers null, except that localStorage.setItem/removeItem
+// ShouldOverrideUrlLoading; a transport failure calls OnReceivedError. There is no JavaScript engine: an
+// injected script is recorded (shown as "script: ...") and answers null, and the page's own inline <script>
+// elements run when it has loaded, except that (in both) localStorage.setItem/removeItem
 // scripts fill the view's own store and localStorage.getItem answers from it, and that `location.href = "..."`
 // starts a navigation and `location.reload(...)` reloads the page.
 using System;
@@ -79,7 +80,12 @@ namespace Android.Webkit
                 {
                     title = WebUtility.HtmlDecode(Regex.Match(page.Item1, "<title>(.*?)</title>", RegexOptions.Singleline).Groups[1].Value);
                     var body = Regex.Match(page.Item1, "<body>(.*)</body>", RegexOptions.Singleline).Groups[1].Value;
-                    text = WebUtility.HtmlDecode(Regex.Replace(body, "<[^>]*>", "\n"));
+                    var pageScripts = Regex.Matches(body, "<script>(.*?)</script>", RegexOptions.Singleline);
+                    text = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(body, "<script>.*?</script>", "", RegexOptions.Singleline), "<[^>]*>", "\n"));
+                    foreach (Match script in pageScripts)
+                    {
+                        Run(script.Groups[1].Value);
+                    }
                 }
 
                 if (history.LastOrDefault() != url)
@@ -126,6 +132,13 @@ namespace Android.Webkit
         internal void EvaluateJavascript(string script, Action<string> resultCallback)
         {
             scripts.Add(script);
+            var result = Run(script);
+            Device.Post(() => resultCallback?.Invoke(result ?? "null"));
+        }
+
+        /// <summary>Runs what the stand-in knows of the script; the result as JSON, or null.</summary>
+        private string Run(string script)
+        {
             var set = Regex.Match(script, @"localStorage\.setItem\(\s*(['""])(.*?)\1\s*,\s*(['""])(.*?)\3\s*\)");
             var remove = Regex.Match(script, @"localStorage\.removeItem\(\s*(['""])(.*?)\1\s*\)");
             var get = Regex.Match(script, @"localStorage\.getItem\(\s*(['""])(.*?)\1\s*\)");
@@ -152,7 +165,7 @@ namespace Android.Webkit
                 Device.Post(Reload);
             }
 
-            Device.Post(() => resultCallback?.Invoke(result ?? "null"));
+            return result;
         }
 
         /// <summary>"Web: title (url)", the page's text and the scripts run on it.</summary>
