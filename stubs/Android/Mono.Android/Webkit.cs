@@ -2,10 +2,10 @@
 // The web view loads a page over HTTP (its title and text show on the device's screen); a navigation that
 // the page starts (a tapped link, StandIn.Device.TapLink) is first offered to the client's
 // ShouldOverrideUrlLoading; a transport failure calls OnReceivedError. There is no JavaScript engine: an
-// injected script is recorded (shown as "script: ...") and answers null, and the page's own inline <script>
-// elements run when it has loaded, except that (in both) localStorage.setItem/removeItem
-// scripts fill the view's own store and localStorage.getItem answers from it, and that `location.href = "..."`
-// starts a navigation and `location.reload(...)` reloads the page.
+// injected script is recorded (shown as "script: ...") and answers null, and a loaded page's inline <script>
+// elements are taken the same way (not shown); in both, localStorage.setItem/removeItem scripts fill the
+// view's own store, localStorage.getItem answers from it, `location.href = "..."` starts a navigation and
+// `location.reload(...)` reloads the page.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -168,7 +168,7 @@ namespace Android.Webkit
             return result;
         }
 
-        /// <summary>"Web: title (url)", the page's text and the scripts run on it.</summary>
+        /// <summary>"Web: title (url)", the page's text and the scripts injected into it.</summary>
         internal override void Describe(Screen screen)
         {
             screen.AddLine("Web: " + (title ?? "...") + " (" + Url + ")");
