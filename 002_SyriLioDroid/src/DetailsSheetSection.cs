@@ -22,6 +22,8 @@ namespace SyriLio.Droid
 		private ImageView Icon;
 		private StyleTextView textview;
 		private AView itemView;
+		// The click handler of the last Bind, removed before the next Bind adds its own.
+		private EventHandler click;
 		public DetailsSheetSection (AView itemView) : base (itemView)
 		{
 			this.itemView = itemView;
@@ -68,7 +70,8 @@ namespace SyriLio.Droid
 				));
 
 
-				itemView.Click += (sender, args) => {
+				itemView.Click -= click;
+				itemView.Click += click = (sender, args) => {
 					var analytics = Xamarin.Forms.DependencyService.Get<SyriLio.Services.IAnalyticsService> ();
 					analytics.SendButtonEvent (SyriLio.Services.ButtonName.Rufnummer, SyriLio.Services.ScreenName.Details);
 					var uri = Android.Net.Uri.Parse ("tel:" + cell.Number);
@@ -93,7 +96,8 @@ namespace SyriLio.Droid
 				var cell = (StartAppButton)icell;
 				var button = itemView.FindViewById<StyleButton> (Resource.Id.applyButton);
 				button.Configure (cell.Text, SyriLio.Core.Theme.Button.ColoredGolden);
-				button.Click += (a, e) => {
+				button.Click -= click;
+				button.Click += click = (a, e) => {
 					if (cell.GoogleAppIdentifier == Constants.SELLALIX_MOBILITY_APP_PACKAGE) {
 						var analytics = Xamarin.Forms.DependencyService.Get<SyriLio.Services.IAnalyticsService> ();
 						analytics.SendButtonEvent (SyriLio.Services.ButtonName.AppWeiterleitung, SyriLio.Services.ScreenName.EMobilityApp);
@@ -106,7 +110,8 @@ namespace SyriLio.Droid
 				var cell = (WebButton)icell;
 				var button = itemView.FindViewById<StyleButton> (Resource.Id.applyButton2);
 				button.Configure (OnTheRoadResources.WebOpeningAndContactButton, SyriLio.Core.Theme.Button.ColoredMint);
-				button.Click += (a, e) => {
+				button.Click -= click;
+				button.Click += click = (a, e) => {
 					var uri = Android.Net.Uri.Parse (cell.Link);
 					var intent = new Intent (Intent.ActionView, uri);
 					try {

@@ -285,6 +285,7 @@ namespace SyriLio.Droid
             else if (this.ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessFineLocation))
             {
                 await this.StartRegionFlow(false);
+                this.RequestPermissions(this.PermissionsLocation, OnTheRoadFragment.RequestLocationId);
             }
             else
             {

@@ -95,6 +95,24 @@ namespace SyriLio.Tests
             Assert.DoesNotContain(OnTheRoadResources.MapPoiReload, Screen);
         }
 
+        [Fact]
+        public void LocationRefusedOnceIsAskedForAgainNextTime()
+        {
+            Device.Init(Directory.CreateTempSubdirectory("syrilio-map-").FullName);
+            Device.Position = Hagen;
+            Device.AskPermission = permission => false;
+            DependencyService.Get<IMobileService>().ShowMaps();
+            Device.RunUntilIdle();
+            Assert.DoesNotContain("(my location)", Screen);
+            Device.Back();
+
+            Device.AskPermission = permission => true;
+            DependencyService.Get<IMobileService>().ShowMaps();
+            Device.RunUntilIdle();
+
+            Assert.Contains("(my location)", Screen);
+        }
+
         [Theory]
         [InlineData("Parken", "Volme Galerie", "(SELLALIX_GO_MAP_24px_parkinggarage)|Volmestr. 40|137 freie Plätze|07:00 - 22:00|12,00 € Bar, EC-Karte|Max. Einfahrtshöhe: 2,00 m|Beleuchtet|02331 38 77 0|[parcopedia_icon]")]
         [InlineData("vor Ort", "Servicepunkt Hagen", "Elberfelder Str. 52|Mo-Fr: 09:00 - 18:00|02331 123-4567|Energie, Telefon & Internet|Hier beraten wir Sie")]
