@@ -13,6 +13,7 @@ using SyriLio.Resources;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -76,6 +77,9 @@ namespace SyriLio
 
         // Used to unregister a completed event
         private EventHandler<AuthenticatorCompletedEventArgs> completedAction;
+
+        // The save that completedAction started last; a refresh's result waits for it.
+        private Task accountSaving = Task.CompletedTask;
 
         /// <summary>
         /// Service key under which the account is saved, looked up and deleted; a subclass must
@@ -258,7 +262,8 @@ namespace SyriLio
 
                     // SaveAccountAsync also stamps last_authentication_time, so a refresh restarts
                     // the 12-hour window that NeedsReauthentication checks.
-                    await SaveAccountAsync(acc);
+                    accountSaving = SaveAccountAsync(acc);
+                    await accountSaving;
                     // Raised only after the account is stored, so handlers can read the tokens
                     // straight away.
                     OnAuthenticated(new EventArgs());
@@ -350,8 +355,11 @@ namespace SyriLio
                 taskSource.SetException(e.Exception);
             };
 
-            authenticator.Completed += (sender, e) =>
+            authenticator.Completed += async (sender, e) =>
             {
+                // The save-and-notify handler ran first but may still be saving the refreshed
+                // account; waiting for that save lets callers read the new token.
+                await accountSaving.ContinueWith(saving => { });
                 // IsAuthenticated of the refreshed account becomes the result that
                 // IsAuthenticatedAsync returns.
                 taskSource.SetResult(e.IsAuthenticated);
@@ -549,9 +557,9 @@ namespace SyriLio
                 return DateTime.MinValue;
             }
 
-            // SaveAccountAsync writes this value with DateTime.Now.ToString(), so both sides use
-            // the current culture's format.
-            return DateTime.Parse(val);
+            // SaveAccountAsync writes this value in the invariant culture's format, so a change of
+            // the device culture in between does not matter.
+            return DateTime.Parse(val, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -604,7 +612,7 @@ namespace SyriLio
         {
             // Stamped on every save, including saves after a refresh, and read back by
             // GetLastAuthenticationTimeAsync.
-            account.Properties[PROPERTY_LAST_AUTHENTICATION_TIME] = DateTime.Now.ToString();
+            account.Properties[PROPERTY_LAST_AUTHENTICATION_TIME] = DateTime.Now.ToString(CultureInfo.InvariantCulture);
 
             await accountStore.SaveAsync(account, AccountIdentifier);
         }

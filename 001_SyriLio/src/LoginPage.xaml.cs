@@ -66,7 +66,7 @@ namespace SyriLio
 
             ViewModel.IsLoggedInEnergy = true;
             ViewModel.LoggedIn = true;
-            if (!ViewModel.IsLoggedInTK)
+            if (!ViewModel.IsLoggedInTK && !ViewModel.IsLoggedInMofu)
             {
                 ViewModel.Name = await authService.GetUsernameAsync();
             }

@@ -289,6 +289,7 @@ namespace SyriLio
                 }
                 catch (Exception e)
                 {
+                    OnAbortedMeterReadingResult(null, null);
                 }
             }
             else if (WebActionConstants.ShouldCancelRequest(url))
@@ -362,7 +363,7 @@ namespace SyriLio
                         if (Application.Current.Properties["TkAuthenticationObject"].ToString() == "")
                         {
                             string value = await WebViewControl.GetLocalStorage("authenticationObjectTelecommunications");
-                            if (value.Contains(@"""isLoggedIn"":true") || value.Contains(@"\""isLoggedIn\"":true"))
+                            if (value != null && (value.Contains(@"""isLoggedIn"":true") || value.Contains(@"\""isLoggedIn\"":true")))
                             {
                                 Application.Current.Properties["TkAuthenticationObject"] = value;
                                 Application.Current.Properties["TkIsLoggedIn"] = true;
@@ -390,7 +391,7 @@ namespace SyriLio
             {
             }
 
-            if (Type == WebContainerPageType.TK && Application.Current.Properties["TkAuthenticationObject"].ToString() != "")
+            if (Type == WebContainerPageType.TK && type == AuthService.AuthType.TK && Application.Current.Properties["TkAuthenticationObject"].ToString() != "")
             {
                 var responseData = Application.Current.Properties["TkAuthenticationObject"].ToString();
                 var scriptTK = "syrilio.namespace.authenticationObject(" + responseData + ")";

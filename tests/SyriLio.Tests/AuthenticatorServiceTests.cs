@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -62,7 +63,7 @@ namespace SyriLio.Tests
             var account = await StoredAccountAsync();
             var expiresAt = long.Parse(account.Properties["expires_at"]);
             Assert.InRange(expiresAt - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), 3590000, 3600000);
-            Assert.InRange(DateTime.Parse(account.Properties["last_authentication_time"]), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.InRange(DateTime.Parse(account.Properties["last_authentication_time"], CultureInfo.InvariantCulture), DateTime.Now.AddMinutes(-1), DateTime.Now);
         }
 
         [Fact]
@@ -131,9 +132,9 @@ namespace SyriLio.Tests
             Assert.Equal(account.Properties["access_token"], await tk.GetOAuthAccessTokenAsync());
             Assert.Equal(account.Properties["expires_at"], await tk.GetExpiresAsync());
             Assert.False(await tk.NeedsReauthentication());
-            await EditAccountAsync(a => a.Properties["last_authentication_time"] = DateTime.Now.AddHours(-11).ToString());
+            await EditAccountAsync(a => a.Properties["last_authentication_time"] = DateTime.Now.AddHours(-11).ToString(CultureInfo.InvariantCulture));
             Assert.False(await tk.NeedsReauthentication());
-            await EditAccountAsync(a => a.Properties["last_authentication_time"] = DateTime.Now.AddHours(-13).ToString());
+            await EditAccountAsync(a => a.Properties["last_authentication_time"] = DateTime.Now.AddHours(-13).ToString(CultureInfo.InvariantCulture));
             Assert.True(await tk.NeedsReauthentication());
         }
 

@@ -38,6 +38,8 @@ namespace SyriLio.Tests
         [InlineData("de89-3704-0044-0532-0130-00", true)]
         [InlineData("DE88 3704 0044 0532 0130 00", false)]
         [InlineData("DE89", false)]
+        [InlineData("MT84 MALT 0110 0001 2345 MTLC AST0 01S", true)]
+        [InlineData("DE89.3704.0044.0532.0130.00", false)]
         public void IbanChecksum(string iban, bool valid)
         {
             Assert.Equal(valid, iban.IbanChecksumCheck());
@@ -138,6 +140,14 @@ namespace SyriLio.Tests
             Assert.Equal(new[] { CellTypes.ParkingCount, CellTypes.ParkingPrices, CellTypes.Parkopedia }, cells.Select(cell => cell.CellType));
             Assert.Equal("120 Stellplätze", ((ParkingCount)cells[0]).Text);
             Assert.Equal("Parkscheinautomat", ((ParkingPrices)cells[1]).Text);
+        }
+
+        [Fact]
+        public void ARecordWithAnEmptyCountGroupHasNoCountCell()
+        {
+            var space = ParkingSpace.FromRestModel(new RestParkingSpace { id = "p-3", lat = "51.36", lng = "7.46", title = "Parkplatz Bahnhof", features = "0", dgroups = new[] { Group("num") } });
+
+            Assert.Equal(new[] { CellTypes.Parkopedia }, space.DetailCells().Select(cell => cell.CellType));
         }
 
         [Theory]

@@ -71,7 +71,7 @@ namespace SyriLio.Common
                 SetValue(ActiveColorProperty, value);
             }
         }
-        public static readonly global::Xamarin.Forms.BindableProperty InactiveColorProperty = global::Xamarin.Forms.BindableProperty.Create("InactiveColor", typeof(global::Xamarin.Forms.Color), typeof(global::SyriLio.Common.PageControl), global::Xamarin.Forms.Color.Blue, global::Xamarin.Forms.BindingMode.OneWay, propertyChanged: OnInactiveColorPropertyChanged);
+        public static readonly global::Xamarin.Forms.BindableProperty InactiveColorProperty = global::Xamarin.Forms.BindableProperty.Create("InactiveColor", typeof(global::Xamarin.Forms.Color), typeof(global::SyriLio.Common.PageControl), global::Xamarin.Forms.Color.LightGray, global::Xamarin.Forms.BindingMode.OneWay, propertyChanged: OnInactiveColorPropertyChanged);
         private static void OnInactiveColorPropertyChanged(global::Xamarin.Forms.BindableObject bindable, global::System.Object oldValue, global::System.Object newValue)
         {
             ((global::SyriLio.Common.PageControl)bindable).UpdateState();

@@ -44,6 +44,7 @@ namespace SyriLio.Services
             connection.CreateTable<ServicePoint>();
             connection.CreateTable<Hotspot>();
             connection.CreateTable<ChargePoint>();
+            connection.Close();
         }
 
         private string getDatabasePath()

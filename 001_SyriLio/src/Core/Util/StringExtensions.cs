@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Numerics;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -9,7 +11,7 @@ namespace SyriLio.Core.Util
         private const string REGEX_NUMBERS = "^[0-9]*$";
         private const string REGEX_PHONE = "^[+0(][)0-9\\s]*$";
         private const string REGEX_NAME = @"^[^0-9°!""§$%&/()=?²³{\[\]}\\+*~#_;:><|@€]*$";
-        private const string REGEX_EMAIL = @"^[a-zA-Z0-9!#$%&'*+\-/=?^_`{}|~.]*@[a-zA-Z0-9-.]*$";
+        private const string REGEX_EMAIL = @"^[a-zA-Z0-9!#$%&'*+\-/=?^_`{}|~.]+@[a-zA-Z0-9-.]+$";
         
         public static bool IbanChecksumCheck(this string iban)
         {
@@ -34,7 +36,7 @@ namespace SyriLio.Core.Util
                 }
             }
 
-            return decimal.Parse(convertedIban.ToString()) % 97 == 1;
+            return BigInteger.TryParse(convertedIban.ToString(), NumberStyles.None, CultureInfo.InvariantCulture, out var number) && number % 97 == 1;
         }
 
         public static bool IsNumeric(this string str)

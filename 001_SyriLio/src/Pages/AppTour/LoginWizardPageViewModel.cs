@@ -88,7 +88,7 @@ namespace SyriLio.Pages.AppTour
             set
             {
                 m_MofuChecked = value;
-                ToggleLoginQueue(AuthService.AuthType.MOFU);
+                ToggleLoginQueue(AuthService.AuthType.MOFU, value);
 
                 OnPropertyChanged(nameof(MofuButtonImage));
             }
@@ -109,7 +109,7 @@ namespace SyriLio.Pages.AppTour
             set
             {
                 m_TKChecked = value;
-                ToggleLoginQueue(AuthService.AuthType.TK);
+                ToggleLoginQueue(AuthService.AuthType.TK, value);
 
                 OnPropertyChanged(nameof(TKButtonImage));
             }
@@ -130,7 +130,7 @@ namespace SyriLio.Pages.AppTour
             set
             {
                 m_EChecked = value;
-                ToggleLoginQueue(AuthService.AuthType.E);
+                ToggleLoginQueue(AuthService.AuthType.E, value);
 
                 OnPropertyChanged(nameof(EButtonImage));
             }
@@ -268,9 +268,10 @@ namespace SyriLio.Pages.AppTour
         ///    Toggles the login queue.
         /// </summary>
         /// <param name="type">Type.</param>
-        private void ToggleLoginQueue(AuthService.AuthType type)
+        /// <param name="isChecked">Whether the type's box is checked now.</param>
+        private void ToggleLoginQueue(AuthService.AuthType type, bool isChecked)
         {
-            if (loginQueue.Contains(type))
+            if (!isChecked)
             {
                 loginQueue.Remove(type);
             }
@@ -306,6 +307,7 @@ namespace SyriLio.Pages.AppTour
             await DependencyService.Get<IAuthenticationUIService>().PresentAuthenticationUIAsync(type, Page, async (sender1, e1) =>
             {
                 loginQueue.Remove(type);
+                NextEnabled = loginQueue.Count > 0;
 
                 if (loginQueue.Count > 0)
                 {

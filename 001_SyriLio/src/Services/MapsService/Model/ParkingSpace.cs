@@ -89,7 +89,7 @@ namespace SyriLio.Services.MapsService.Model
                         }
                         break;
                     case "num":
-                        count = group.items.FirstOrDefault()["val"];
+                        count = group.items.FirstOrDefault()?["val"];
                         break;
                     case "pay":
                         prefix = ParseDgroupItems(group.items, ", ");

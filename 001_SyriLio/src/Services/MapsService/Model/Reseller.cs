@@ -30,7 +30,7 @@ namespace SyriLio.Services.MapsService.Model
             if (type == GeoPointType.RESELLER)
             {
                 // no reseller type but sanitaer/waermepumpe business type
-                if (place.categories.All(category => category.categoryKey == "installateure_waerme_plus"))
+                if (place.categories.Any(category => category.categoryKey == "installateure_waerme_plus"))
                 {
                     type = GeoPointType.RESELLER_WAERME_PLUS;
                 }
