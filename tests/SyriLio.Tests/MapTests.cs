@@ -18,11 +18,11 @@ namespace SyriLio.Tests
         private static readonly (double, double) Hagen = (51.359, 7.472);
 
         /// <summary>Opens the map as the links menu's "SELLALIX vor Ort" does (IMobileService.ShowMaps), the location
-        /// allowed and the device at the position, and taps the bottom bar's item (if any), which loads the visible box.</summary>
-        private static void StartMap(string item, (double, double)? position)
+        /// allowed (unless refused) and the device at the position, and taps the bottom bar's item (if any), which loads the visible box.</summary>
+        private static void StartMap(string item, (double, double)? position, bool allowLocation = true)
         {
             Device.Init(Directory.CreateTempSubdirectory("syrilio-map-").FullName);
-            Device.AskPermission = permission => true;
+            Device.AskPermission = permission => allowLocation;
             Device.Position = position;
             DependencyService.Get<IMobileService>().ShowMaps();
             Device.RunUntilIdle();
@@ -98,11 +98,7 @@ namespace SyriLio.Tests
         [Fact]
         public void LocationRefusedOnceIsAskedForAgainNextTime()
         {
-            Device.Init(Directory.CreateTempSubdirectory("syrilio-map-").FullName);
-            Device.Position = Hagen;
-            Device.AskPermission = permission => false;
-            DependencyService.Get<IMobileService>().ShowMaps();
-            Device.RunUntilIdle();
+            StartMap(null, Hagen, allowLocation: false);
             Assert.DoesNotContain("(my location)", Screen);
             Device.Back();
 
