@@ -23,8 +23,8 @@ namespace SyriLio.Droid
         {
             return new MapClusterItem(
                 new LatLng(
-                    (double)model.Latitude,
-                    (double)model.Longitude),
+                    model.Latitude,
+                    model.Longitude),
                 model);
         }
     }

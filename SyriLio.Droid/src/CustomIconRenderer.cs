@@ -20,7 +20,7 @@ namespace SyriLio.Droid
 		{
 		}
 
-		public CustomIconRenderer(Context p0, GoogleMap p1, ClusterManager p2) : base(p0, p1, p2)
+		public CustomIconRenderer(Context context, GoogleMap map, ClusterManager clusterManager) : base(context, map, clusterManager)
 		{
 		}
 
@@ -52,10 +52,10 @@ namespace SyriLio.Droid
 				options.SetIcon(GetIcon(pi, pi == selectedItem));
 		}
 
-		private BitmapDescriptor GetIcon(MapClusterItem mci, bool isActive)
+		private BitmapDescriptor GetIcon(MapClusterItem item, bool isActive)
 		{
 			var resId = 0;
-			switch (mci.Model.Type)
+			switch (item.Model.Type)
 			{
 				case GeoPointType.CHARGE_POINT:
 					resId = isActive ? Resource.Drawable.pin_ec_active : Resource.Drawable.pin_ec;
@@ -73,7 +73,7 @@ namespace SyriLio.Droid
 					resId = isActive ? Resource.Drawable.pin_heatplus_active : Resource.Drawable.pin_heatplus;
 					break;
 				case GeoPointType.PARKING_SPACE:
-					if (mci.Model is ParkingSpace park)
+					if (item.Model is ParkingSpace park)
 					{
 						if (park.ParkingGarage)
 							resId = isActive ? Resource.Drawable.pin_parkgarage_active : Resource.Drawable.pin_parkgarage;
@@ -92,7 +92,7 @@ namespace SyriLio.Droid
 			return BitmapDescriptorFactory.FromResource(resId);
 		}
 
-		protected override int GetColor(int p0)
+		protected override int GetColor(int clusterSize)
 		{
 			return Colors.SellalixGrey.ToAndroid();
 		}

@@ -16,7 +16,7 @@ namespace SyriLio.Droid
         protected const int SIMPLE_TEXT = 4;
         protected const int START_APP_BUTTON = 5;
         protected const int WEB_BUTTON = 6;
-        protected const int HOTSPOTINFO = 7;
+        protected const int HOTSPOT_INFO = 7;
         protected const int PARKING_COUNT = 8;
         protected const int PARKING_HEIGHT = 9;
         protected const int PARKING_LIT = 10;
@@ -39,21 +39,21 @@ namespace SyriLio.Droid
 
         public override int GetItemViewType(int position)
         {
-            var res = cells.ElementAt(position).CellType;
-            if (res == CellTypes.Info) return INFO;
-            if (res == CellTypes.OpeningHours) return OPENING_HOURS;
-            if (res == CellTypes.PhoneNumber) return PHONE_NUMBER;
-            if (res == CellTypes.SimpleText) return SIMPLE_TEXT;
-            if (res == CellTypes.StartAppButton) return START_APP_BUTTON;
-            if (res == CellTypes.WebButton) return WEB_BUTTON;
-            if (res == CellTypes.HotspotLoginInfoCell) return HOTSPOTINFO;
-            if (res == CellTypes.ParkingCount) return PARKING_COUNT;
-            if (res == CellTypes.ParkingHeight) return PARKING_HEIGHT;
-            if (res == CellTypes.ParkingLit) return PARKING_LIT;
-            if (res == CellTypes.ParkingPrices) return PARKING_PRICES;
-            if (res == CellTypes.MobilityInfoCell) return MOBILITY_INFO;
-            if (res == CellTypes.ParkingLiveAvail) return PARKING_LIVE_AVAIL;
-            if (res == CellTypes.Parkopedia) return LOGO;
+            var cellType = cells.ElementAt(position).CellType;
+            if (cellType == CellTypes.Info) return INFO;
+            if (cellType == CellTypes.OpeningHours) return OPENING_HOURS;
+            if (cellType == CellTypes.PhoneNumber) return PHONE_NUMBER;
+            if (cellType == CellTypes.SimpleText) return SIMPLE_TEXT;
+            if (cellType == CellTypes.StartAppButton) return START_APP_BUTTON;
+            if (cellType == CellTypes.WebButton) return WEB_BUTTON;
+            if (cellType == CellTypes.HotspotLoginInfoCell) return HOTSPOT_INFO;
+            if (cellType == CellTypes.ParkingCount) return PARKING_COUNT;
+            if (cellType == CellTypes.ParkingHeight) return PARKING_HEIGHT;
+            if (cellType == CellTypes.ParkingLit) return PARKING_LIT;
+            if (cellType == CellTypes.ParkingPrices) return PARKING_PRICES;
+            if (cellType == CellTypes.MobilityInfoCell) return MOBILITY_INFO;
+            if (cellType == CellTypes.ParkingLiveAvail) return PARKING_LIVE_AVAIL;
+            if (cellType == CellTypes.Parkopedia) return LOGO;
             return INFO;
         }
 
@@ -97,7 +97,7 @@ namespace SyriLio.Droid
                 ((DetailsSheetSection)holder).Bind(cell, Resource.Drawable.ic_contact_phone_light_grey_36dp);
             }
 
-            if (GetItemViewType(position) == HOTSPOTINFO)
+            if (GetItemViewType(position) == HOTSPOT_INFO)
             {
                 var cell = cells[position];
                 ((DetailsSheetSection)holder).Bind(cell, Resource.Drawable.ic_description_light_grey_36dp);
@@ -176,7 +176,7 @@ namespace SyriLio.Droid
                     var web = inflater.Inflate(Resource.Layout.DetailsItemSingleLineButtonMulti, parent, false);
                     return new DetailsSheetSection(web);
 
-                case HOTSPOTINFO:
+                case HOTSPOT_INFO:
                     var hotspotinfo = inflater.Inflate(Resource.Layout.DetailsItemMultilineLabel, parent, false);
                     return new DetailsSheetSection(hotspotinfo);
 
@@ -197,16 +197,16 @@ namespace SyriLio.Droid
                     return new DetailsSheetSection(parkingLit);
 
                 case MOBILITY_INFO:
-                    var mobiltiyInfo = inflater.Inflate(Resource.Layout.DetailsItemSingleLineCentered, parent, false);
-                    return new DetailsSheetSection(mobiltiyInfo);
+                    var mobilityInfo = inflater.Inflate(Resource.Layout.DetailsItemSingleLineCentered, parent, false);
+                    return new DetailsSheetSection(mobilityInfo);
 
                 case PARKING_LIVE_AVAIL:
                     var parkingLiveAvailability = inflater.Inflate(Resource.Layout.DetailsItemLiveAvailability, parent, false);
                     return new DetailsSheetSection(parkingLiveAvailability);
 
                 case LOGO:
-                    var parcopedia = inflater.Inflate(Resource.Layout.DetailsSheetLogo, parent, false);
-                    return new LogoSection(parcopedia);
+                    var parkopedia = inflater.Inflate(Resource.Layout.DetailsSheetLogo, parent, false);
+                    return new LogoSection(parkopedia);
             }
 
             return null;

@@ -33,7 +33,7 @@ namespace SyriLio.Droid
 		public void Bind (IDetailCell icell, int icon)
 		{
 			//Info Text
-			if ((int)icell.CellType == (int)CellTypes.Info) {
+			if (icell.CellType == CellTypes.Info) {
 				var infotext = (InfoText)icell;
 
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
@@ -43,7 +43,7 @@ namespace SyriLio.Droid
 				textview.Configure (infotext.Text, SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Opening Hours
-			if ((int)icell.CellType == (int)CellTypes.OpeningHours) {
+			if (icell.CellType == CellTypes.OpeningHours) {
 				var openingHours = (OpeningHours)icell;
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
@@ -52,7 +52,7 @@ namespace SyriLio.Droid
 				itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText2).Configure (openingHours.IsOpenNow ? OnTheRoadResources.OpenNow : "", SyriLio.Core.Theme.OnTheRoad.SlimeGreenText);
 			}
 			// Phone Number
-			if ((int)icell.CellType == (int)CellTypes.PhoneNumber) {
+			if (icell.CellType == CellTypes.PhoneNumber) {
 				var cell = (PhoneNumber)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
@@ -84,7 +84,7 @@ namespace SyriLio.Droid
 
 			}
 			//simple	
-			if ((int)icell.CellType == (int)CellTypes.SimpleText) {
+			if (icell.CellType == CellTypes.SimpleText) {
 				var cell = (SimpleText)icell;
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
 
@@ -92,7 +92,7 @@ namespace SyriLio.Droid
 			}
 
 			//Start App Button
-			if ((int)icell.CellType == (int)CellTypes.StartAppButton) {
+			if (icell.CellType == CellTypes.StartAppButton) {
 				var cell = (StartAppButton)icell;
 				var button = itemView.FindViewById<StyleButton> (Resource.Id.applyButton);
 				button.Configure (cell.Text, SyriLio.Core.Theme.Button.ColoredGolden);
@@ -106,7 +106,7 @@ namespace SyriLio.Droid
 				};
 			}
 			//Web Button
-			if ((int)icell.CellType == (int)CellTypes.WebButton) {
+			if (icell.CellType == CellTypes.WebButton) {
 				var cell = (WebButton)icell;
 				var button = itemView.FindViewById<StyleButton> (Resource.Id.applyButton2);
 				button.Configure (OnTheRoadResources.WebOpeningAndContactButton, SyriLio.Core.Theme.Button.ColoredMint);
@@ -121,7 +121,7 @@ namespace SyriLio.Droid
 				};
 			}
 			//Hotspot url
-			if ((int)icell.CellType == (int)CellTypes.HotspotLoginInfoCell) {
+			if (icell.CellType == CellTypes.HotspotLoginInfoCell) {
 				var cell = (HotspotLoginInfo)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
@@ -131,7 +131,7 @@ namespace SyriLio.Droid
 				textview.ApplyStyle (SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Parking Available
-			if ((int)icell.CellType == (int)CellTypes.ParkingCount) {
+			if (icell.CellType == CellTypes.ParkingCount) {
 				var cell = (ParkingCount)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
@@ -139,7 +139,7 @@ namespace SyriLio.Droid
 				textview.Configure (cell.Text, SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Height Restriction
-			if ((int)icell.CellType == (int)CellTypes.ParkingHeight) {
+			if (icell.CellType == CellTypes.ParkingHeight) {
 				var cell = (ParkingHeight)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
@@ -147,14 +147,14 @@ namespace SyriLio.Droid
 				textview.Configure (cell.Text, SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Park Lit
-			if ((int)icell.CellType == (int)CellTypes.ParkingLit) {
+			if (icell.CellType == CellTypes.ParkingLit) {
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
 				Icon.SetImageResource (icon);
 				textview.Configure (OnTheRoadResources.Lit, SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 			}
 			//Parking Price
-			if ((int)icell.CellType == (int)CellTypes.ParkingPrices) {
+			if (icell.CellType == CellTypes.ParkingPrices) {
 				var cell = (ParkingPrices)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
@@ -163,14 +163,14 @@ namespace SyriLio.Droid
 				textview.TextFormatted = Html.FromHtml (cell.Text);
 			}
 			//Mobility Info Buy Charging Card
-			if ((int)icell.CellType == (int)CellTypes.MobilityInfoCell) {
+			if (icell.CellType == CellTypes.MobilityInfoCell) {
 				var cell = (MobilityInfoCell)icell;
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);
 				textview.ApplyStyle (SyriLio.Core.Theme.OnTheRoad.BottomSheetCellText);
 				textview.TextFormatted = Html.FromHtml (cell.MobilityInfo, null, new HtmlTagHandler ());
 			}
 			//Live Parking Knowledge
-			if ((int)icell.CellType == (int)CellTypes.ParkingLiveAvail) {
+			if (icell.CellType == CellTypes.ParkingLiveAvail) {
 				var cell = (ParkingLiveAvail)icell;
 				Icon = itemView.FindViewById<ImageView> (Resource.Id.bottomSheetDetailIcon);
 				textview = itemView.FindViewById<StyleTextView> (Resource.Id.bottomSheetDetailText1);

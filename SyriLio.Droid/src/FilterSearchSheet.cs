@@ -68,8 +68,8 @@ namespace SyriLio.Droid
 
 			FindViewById(Resource.Id.Root).Click += (sender, args) => Finish();
 
-			var hint = FindViewById<TextInputLayout>(Resource.Id.SearchTextLayout);
-			hint.Hint = OnTheRoadResources.SearchHint;
+			var searchTextLayout = FindViewById<TextInputLayout>(Resource.Id.SearchTextLayout);
+			searchTextLayout.Hint = OnTheRoadResources.SearchHint;
 
 			searchText = FindViewById<AutoCompleteLoadingTextView>(Resource.Id.SearchText);
 			googleApiClient = new GoogleApiClient.Builder(this)
@@ -118,15 +118,15 @@ namespace SyriLio.Droid
 
 		public void OnResult(Object result)
 		{
-			var l = result as PlaceBuffer;
+			var placeBuffer = result as PlaceBuffer;
 
-			if (!l.Status.IsSuccess)
+			if (!placeBuffer.Status.IsSuccess)
 			{
-				l.Release();
+				placeBuffer.Release();
 				return;
 			}
 
-			var place = l.Get(0).JavaCast<IPlace>();
+			var place = placeBuffer.Get(0).JavaCast<IPlace>();
 			var returnIntent = new Intent();
 			returnIntent.PutExtra(NORTH_EAST_LAT, place.Viewport.Northeast.Latitude);
 			returnIntent.PutExtra(NORTH_EAST_LNG, place.Viewport.Northeast.Longitude);
@@ -134,7 +134,7 @@ namespace SyriLio.Droid
 			returnIntent.PutExtra(SOUTH_WEST_LNG, place.Viewport.Southwest.Longitude);
 
 			SetResult(Result.Ok, returnIntent);
-			l.Release();
+			placeBuffer.Release();
 			Finish();
 		}
 
@@ -253,7 +253,7 @@ namespace SyriLio.Droid
 		/// <summary>
 		/// Fetches the place autocomplete predictions, blocking until the results are ready.
 		/// </summary>
-		private List<Prediction> getAutocomplete(string constraint)
+		private List<Prediction> GetAutocomplete(string constraint)
 		{
 			var results = new List<Prediction>();
 			results.Add(new Prediction(OnTheRoadResources.PlaceSuggestionError,
@@ -294,11 +294,11 @@ namespace SyriLio.Droid
 				var results = new FilterResults();
 				if (constraint != null && constraint.Length() >= 2)
 				{
-					var l = outer.getAutocomplete(constraint.ToString());
-					if (l != null)
+					var predictions = outer.GetAutocomplete(constraint.ToString());
+					if (predictions != null)
 					{
-						results.Values = Java.Lang.Object.FromArray(l.Select(r => r.ToJavaObject()).ToArray());
-						results.Count = l.Count;
+						results.Values = Java.Lang.Object.FromArray(predictions.Select(r => r.ToJavaObject()).ToArray());
+						results.Count = predictions.Count;
 					}
 					else
 					{

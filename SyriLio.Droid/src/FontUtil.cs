@@ -12,7 +12,7 @@ namespace SyriLio.Droid
 		{
 			if (TextUtils.IsEmpty (font))
 				return;
-			var typeface = SyriLio.Droid.Util.FontCache.getTypeface (textView.Context, font);
+			var typeface = SyriLio.Droid.Util.FontCache.GetTypeface (textView.Context, font);
 			if (typeface != null)
 				textView.Typeface = typeface;
 		}

@@ -5,6 +5,6 @@ namespace SyriLio.Droid
     /// </summary>
     public interface IBottomSheetDismissListener
     {
-        void onBottomSheetDismiss();
+        void OnBottomSheetDismiss();
     }
 }

@@ -40,10 +40,10 @@ namespace SyriLio.Droid
 
         public ScreenName ScreenName { get { return ScreenName.Maps;}}
 
-	    public static Intent NewIntent(Context context, int deeplink_to_tab, bool clearStack = false)
+	    public static Intent NewIntent(Context context, int deeplinkToTab, bool clearStack = false)
         {
             var intent = new Intent(context, typeof(OnTheRoadActivity));
-            intent.PutExtra(TAB_DEEPLINK, deeplink_to_tab);
+            intent.PutExtra(TAB_DEEPLINK, deeplinkToTab);
             if(clearStack)
                 intent.SetFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
             return intent;
@@ -87,10 +87,10 @@ namespace SyriLio.Droid
             this.bottombar.SetBackgroundColor(Colors.HeaderBarBackground.ToAndroid());
 			var menuLabels = new List< IdStringPair>()
             {
-                new IdStringPair(Resource.Id.sidemenu_itemSellalixLocal, OnTheRoadResources.BarItemSELLALIXLocal),
-                new IdStringPair(Resource.Id.sidemenu_itemHotSpots, OnTheRoadResources.BarItemHotspot),
-                new IdStringPair(Resource.Id.sidemenu_itemElectricStations, OnTheRoadResources.BarItemElectricStations),
-                new IdStringPair(Resource.Id.sidemenu_itemGasStations, OnTheRoadResources.BarItemGasStations),
+                new IdStringPair(Resource.Id.stores, OnTheRoadResources.BarItemSELLALIXLocal),
+                new IdStringPair(Resource.Id.hotspot, OnTheRoadResources.BarItemHotspot),
+                new IdStringPair(Resource.Id.energy, OnTheRoadResources.BarItemElectricStations),
+                new IdStringPair(Resource.Id.gasstation, OnTheRoadResources.BarItemGasStations),
                 new IdStringPair(Resource.Id.parking, OnTheRoadResources.BarItemParking),
             };
 			UseBottombar(Resource.Menu.navigation_menu_bottombar,fragment, menuLabels);
@@ -105,7 +105,7 @@ namespace SyriLio.Droid
 	        behavior.PeekHeight = (int)  TypedValue.ApplyDimension(ComplexUnitType.Dip,
                                                                 230, Resources.DisplayMetrics);
 	        behavior.Hideable = true;
-		    behavior.State = 5; // Hide
+		    behavior.State = BottomSheetBehavior.StateHidden;
 
 	        behavior.SetBottomSheetCallback(new Listener(this));
 
@@ -123,23 +123,23 @@ namespace SyriLio.Droid
 
         void OnOutsideTouch(object sender, System.EventArgs eventArgs)
         {
-            if (this.behavior.State != 5 /*STATE_HIDDEN*/)
-                this.behavior.State = 5 /*STATE_HIDDEN*/;
+            if (this.behavior.State != BottomSheetBehavior.StateHidden)
+                this.behavior.State = BottomSheetBehavior.StateHidden;
         }
 
-	    public void onBottomSheetDismiss()
+	    public void OnBottomSheetDismiss()
 	    {
-		    var itf = this.FragmentManager.FindFragmentById<OnTheRoadFragment>(Resource.Id.fragment_container);
-		    itf?.DeselectMarker();
+		    var mapFragment = this.FragmentManager.FindFragmentById<OnTheRoadFragment>(Resource.Id.fragment_container);
+		    mapFragment?.DeselectMarker();
 			
             this.bottombar.Visibility = ViewStates.Visible;
         }
 
 		public override void OnBackPressed()
 	    {
-		    if (this.behavior.State != 5 /*STATE_HIDDEN*/)
+		    if (this.behavior.State != BottomSheetBehavior.StateHidden)
 		    {
-			    this.behavior.State = 5; // Hide
+			    this.behavior.State = BottomSheetBehavior.StateHidden;
 			    return;
 		    }
 
@@ -150,12 +150,12 @@ namespace SyriLio.Droid
 		{
             this.bottombar.Visibility = ViewStates.Invisible;
             detailsSheet.Models = models;
-            this.behavior.State = 4; // Collapsed
+            this.behavior.State = BottomSheetBehavior.StateCollapsed;
 		}
 
 		public void HideBottomSheet()
         {
-            this.behavior.State = 5;
+            this.behavior.State = BottomSheetBehavior.StateHidden;
 		}
 
         protected void UseBottombar(int menuResource, BottomNavigationView.IOnNavigationItemSelectedListener listener, List<IdStringPair> labels)
@@ -223,9 +223,9 @@ namespace SyriLio.Droid
 
             public override void OnStateChanged(View bottomSheet, int newState)
             {
-                if (newState == 5)
+                if (newState == BottomSheetBehavior.StateHidden)
                 {
-                    this.activity.onBottomSheetDismiss();
+                    this.activity.OnBottomSheetDismiss();
                 }   
             }
         }

@@ -370,7 +370,7 @@ namespace SyriLio.Droid
 
             this.analyticsService.SendButtonEvent(
                 ButtonName.MapFilter,
-                this.mapAdapterService.CurrentAdapter?.ScreenName ?? 0);
+                this.mapAdapterService.CurrentAdapter?.ScreenName ?? ScreenName.None);
 
             this.OnCameraIdle();
             this.RefreshUI();
@@ -385,7 +385,7 @@ namespace SyriLio.Droid
         {
             this.analyticsService.SendButtonEvent(
                 ButtonName.Adresssuche,
-                this.mapAdapterService.CurrentAdapter?.ScreenName ?? 0);
+                this.mapAdapterService.CurrentAdapter?.ScreenName ?? ScreenName.None);
 
             var intent = new Intent(this.Activity, typeof(FilterSearchSheet));
             StartActivityForResult(intent, OnTheRoadFragment.RequestSearchId);
@@ -406,11 +406,11 @@ namespace SyriLio.Droid
                     LatLngBounds bounds
                             = new LatLngBounds(
                                 new LatLng(
-                                    data.GetDoubleExtra("swlat", 0),
-                                    data.GetDoubleExtra("swlng", 0)),
+                                    data.GetDoubleExtra(FilterSearchSheet.SOUTH_WEST_LAT, 0),
+                                    data.GetDoubleExtra(FilterSearchSheet.SOUTH_WEST_LNG, 0)),
                                 new LatLng(
-                                    data.GetDoubleExtra("nelat", 0),
-                                    data.GetDoubleExtra("nelng", 0)));
+                                    data.GetDoubleExtra(FilterSearchSheet.NORTH_EAST_LAT, 0),
+                                    data.GetDoubleExtra(FilterSearchSheet.NORTH_EAST_LNG, 0)));
 
                     this.map.AnimateCamera(
                         CameraUpdateFactory.NewLatLngBounds(
@@ -514,13 +514,13 @@ namespace SyriLio.Droid
         /// <summary>
         /// Called when cluster item is clicked.
         /// </summary>
-        /// <param name="p0"></param>
+        /// <param name="clusterItem"></param>
         /// <returns></returns>
-        public bool OnClusterItemClick(Java.Lang.Object p0)
+        public bool OnClusterItemClick(Java.Lang.Object clusterItem)
         {            
             this.renderer.DeselectMarker();
 
-            var item = p0 as MapClusterItem;
+            var item = clusterItem as MapClusterItem;
 
             if (item != null)
             {

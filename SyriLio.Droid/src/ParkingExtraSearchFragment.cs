@@ -26,19 +26,19 @@ namespace SyriLio.Droid
             this.parkingGarage = view.FindViewById<StyleCheckbox>(Resource.Id.parkinggarageCheckbox);
             this.parkingLot = view.FindViewById<StyleCheckbox>(Resource.Id.parkinglotCheckbox);
 
-            var tvp = view.FindViewById<StyleTextView>(Resource.Id.parkinggarageText);
-            tvp.Configure(text: OnTheRoadResources.ParkingGarage, style: Core.Theme.Common.PrimaryText);
-            tvp.Click += this.SpOnClick;
+            var tvParkingGarage = view.FindViewById<StyleTextView>(Resource.Id.parkinggarageText);
+            tvParkingGarage.Configure(text: OnTheRoadResources.ParkingGarage, style: Core.Theme.Common.PrimaryText);
+            tvParkingGarage.Click += this.ParkingGarageOnClick;
 
-            var previewFilter1 = view.FindViewById(Resource.Id.parkinggarageView);
-            previewFilter1.Click += SpOnClick;
+            var parkingGarageView = view.FindViewById(Resource.Id.parkinggarageView);
+            parkingGarageView.Click += ParkingGarageOnClick;
 
-            var tvc = view.FindViewById<StyleTextView>(Resource.Id.parkinglotText);
-            tvc.Configure(text: OnTheRoadResources.ParkingLot, style: Core.Theme.Common.PrimaryText);
-            tvc.Click += this.PartnertOnClick;
+            var tvParkingLot = view.FindViewById<StyleTextView>(Resource.Id.parkinglotText);
+            tvParkingLot.Configure(text: OnTheRoadResources.ParkingLot, style: Core.Theme.Common.PrimaryText);
+            tvParkingLot.Click += this.ParkingLotOnClick;
 
-            var previewFilter = view.FindViewById(Resource.Id.parkinglotView);
-            previewFilter.Click += PartnertOnClick;
+            var parkingLotView = view.FindViewById(Resource.Id.parkinglotView);
+            parkingLotView.Click += ParkingLotOnClick;
 
             this.parkingGarage.Checked = this.adapter.ParkingGarage;
             this.parkingLot.Checked = this.adapter.ParkingLot;
@@ -46,12 +46,12 @@ namespace SyriLio.Droid
             return view;
         }
 
-        private void PartnertOnClick(object sender, EventArgs eventArgs)
+        private void ParkingLotOnClick(object sender, EventArgs eventArgs)
         {
             this.parkingLot.Checked = !this.parkingLot.Checked;
         }
 
-        private void SpOnClick(object sender, EventArgs eventArgs)
+        private void ParkingGarageOnClick(object sender, EventArgs eventArgs)
         {
             this.parkingGarage.Checked = !this.parkingGarage.Checked;
         }

@@ -50,8 +50,7 @@ namespace SyriLio.Droid
         {
             get
             {
-                var frag = new ParkingExtraSearchFragment(this);
-                return frag;
+                return new ParkingExtraSearchFragment(this);
             }
         }
 

@@ -11,9 +11,9 @@ namespace SyriLio.Droid
         /// <summary>
         /// The file inside the app's files folder.
         /// </summary>
-        public string DocumentDirectory(string db_name)
+        public string DocumentDirectory(string fileName)
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create), db_name);
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create), fileName);
         }
 
         /// <summary>

@@ -828,12 +828,6 @@ namespace SyriLio.Droid {
 			public const int tooBigArea = 0x7f080039;
 			public const int toolbar = 0x7f08003a;
 			public const int parking = 0x7f08003b;
-			
-			// The bottom bar's items (menu navigation_menu_bottombar) go by both names.
-			public const int sidemenu_itemSellalixLocal = 0x7f080037;
-			public const int sidemenu_itemHotSpots = 0x7f080022;
-			public const int sidemenu_itemElectricStations = 0x7f080018;
-			public const int sidemenu_itemGasStations = 0x7f08001e;
 		}
 		
 		public partial class Layout {

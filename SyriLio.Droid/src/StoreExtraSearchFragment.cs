@@ -30,24 +30,24 @@ namespace SyriLio.Droid
 
             var tvServicePoint = view.FindViewById<StyleTextView>(Resource.Id.servicePointText);
             tvServicePoint.Configure(text: OnTheRoadResources.SELLALIXServicePoint, style: Core.Theme.Common.PrimaryText);
-            tvServicePoint.Click += this.SpOnClick;
+            tvServicePoint.Click += this.ServicePointOnClick;
 
-            var previewFilter = view.FindViewById(Resource.Id.servicePointView);
-            previewFilter.Click += SpOnClick;
+            var servicePointView = view.FindViewById(Resource.Id.servicePointView);
+            servicePointView.Click += ServicePointOnClick;
 
             var tvPartner = view.FindViewById<StyleTextView>(Resource.Id.partnerText);
             tvPartner.Configure(text: OnTheRoadResources.SELLALIXPartner, style: Core.Theme.Common.PrimaryText);
-            tvPartner.Click += this.PartnertOnClick;
+            tvPartner.Click += this.PartnerOnClick;
 
-            var previewFilter2 = view.FindViewById(Resource.Id.partnerView);
-            previewFilter2.Click += PartnertOnClick;
+            var partnerView = view.FindViewById(Resource.Id.partnerView);
+            partnerView.Click += PartnerOnClick;
 
-            var tv = view.FindViewById<StyleTextView>(Resource.Id.heatText);
-            tv.Configure(text: OnTheRoadResources.SELLALIXHeatPlus, style: Core.Theme.Common.PrimaryText);
-            tv.Click += this.HeatOnClick;
+            var tvHeatPlus = view.FindViewById<StyleTextView>(Resource.Id.heatText);
+            tvHeatPlus.Configure(text: OnTheRoadResources.SELLALIXHeatPlus, style: Core.Theme.Common.PrimaryText);
+            tvHeatPlus.Click += this.HeatOnClick;
 
-            var previewFilter4 = view.FindViewById(Resource.Id.heatView);
-            previewFilter4.Click += HeatOnClick;
+            var heatView = view.FindViewById(Resource.Id.heatView);
+            heatView.Click += HeatOnClick;
 
             this.servicePoints.Checked = this.adapter.ServicePoints;
             this.partner.Checked = this.adapter.Partner;
@@ -61,12 +61,12 @@ namespace SyriLio.Droid
             this.heatPlus.Checked = !this.heatPlus.Checked;
         }
 
-        private void PartnertOnClick(object sender, EventArgs eventArgs)
+        private void PartnerOnClick(object sender, EventArgs eventArgs)
         {
             this.partner.Checked = !this.partner.Checked;
         }
 
-        private void SpOnClick(object sender, EventArgs eventArgs)
+        private void ServicePointOnClick(object sender, EventArgs eventArgs)
         {
             this.servicePoints.Checked = !this.servicePoints.Checked;
         }

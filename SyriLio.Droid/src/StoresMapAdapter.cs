@@ -48,8 +48,7 @@ namespace SyriLio.Droid
         {
             get
             {
-                var frag = new StoreExtraSearchFragment(this);
-                return frag;
+                return new StoreExtraSearchFragment(this);
 
             }
         }

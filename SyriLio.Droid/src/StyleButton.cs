@@ -57,7 +57,7 @@ namespace SyriLio.Droid
 		{
 			this.SetTextColor (style.ForegroundColor.ToAndroid ());
 			this.SetAllCaps (false);
-			this.SetTextSize (ComplexUnitType.Sp, (float)style.FontSize);
+			this.SetTextSize (ComplexUnitType.Sp, style.FontSize);
 			if (style is ButtonStyle) {
 				SetBackground ((ButtonStyle)style);
 			}
@@ -67,9 +67,9 @@ namespace SyriLio.Droid
 		protected void SetBackground (ButtonStyle style)
 		{
 			if (style.ShowBorder) {
-				var ovalShape = new RectShape ();
+				var borderShape = new RectShape ();
 
-				var border = new ShapeDrawable (ovalShape);
+				var border = new ShapeDrawable (borderShape);
 				border.Paint.StrokeWidth = TypedValue.ApplyDimension (ComplexUnitType.Dip, 4, this.Resources.DisplayMetrics);
 				border.Paint.SetStyle (Android.Graphics.Paint.Style.Stroke);
 				border.Paint.Color = style.BorderColor.ToAndroid ();

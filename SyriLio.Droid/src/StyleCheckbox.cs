@@ -13,20 +13,20 @@ namespace SyriLio.Droid
 	{
 		public StyleCheckbox (Context context) : base (context)
 		{
-			init ();
+			Init ();
 		}
 
 		public StyleCheckbox (Context context, IAttributeSet attrs) : base (context, attrs)
 		{
-			init ();
+			Init ();
 		}
 
 		public StyleCheckbox (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr)
 		{
-			init ();
+			Init ();
 		}
 
-		protected void init ()
+		protected void Init ()
 		{
 			var states = new [] {
 				new [] { Android.Resource.Attribute.StateChecked },
@@ -44,7 +44,7 @@ namespace SyriLio.Droid
 		public void ApplyStyle (Style style)
 		{
 			this.SetTextColor (style.ForegroundColor.ToAndroid ());
-			this.SetTextSize (ComplexUnitType.Sp, (float)style.FontSize);
+			this.SetTextSize (ComplexUnitType.Sp, style.FontSize);
 			FontUtil.SetFont (this, style.Font);
 		}
 

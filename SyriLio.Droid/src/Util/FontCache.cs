@@ -8,7 +8,7 @@ namespace SyriLio.Droid.Util
         /// <summary>
         /// The typeface of the font; null (the system font) for a font the app does not ship: it ships none.
         /// </summary>
-        public static Typeface getTypeface(Context context, string font)
+        public static Typeface GetTypeface(Context context, string font)
         {
             return null;
         }

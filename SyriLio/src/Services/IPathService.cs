@@ -2,7 +2,7 @@ namespace SyriLio.Services
 {
     public interface IPathService
     {
-        string DocumentDirectory(string db_name);
+        string DocumentDirectory(string fileName);
         void DisableBackup();
     }
 }

@@ -11,8 +11,11 @@ namespace Android.Support.Design.Widget
 {
     public class BottomSheetBehavior : Java.Lang.Object
     {
+        public const int StateCollapsed = 4;
+        public const int StateHidden = 5;
+
         private readonly View view;
-        private int state = 4;
+        private int state = StateCollapsed;
         private BottomSheetCallback callback;
 
         private BottomSheetBehavior(View view)
@@ -30,7 +33,7 @@ namespace Android.Support.Design.Widget
             set { }
         }
 
-        /// <summary>4 collapsed, 5 hidden...; a change reaches the callback once the sheet has settled.</summary>
+        /// <summary>A change reaches the callback once the sheet has settled.</summary>
         public int State
         {
             get => state;
