@@ -39,12 +39,12 @@ namespace SyriLio
         public static Part[] Parse(string token)
         {
             var parts = token.Split('.');
-            var bytes = new Part[parts.Length];
+            var decodedParts = new Part[parts.Length];
             for (var i = 0; i < parts.Length; i++)
             {
-                bytes[i] = new Part(Base64Url.Decode(parts[i]));
+                decodedParts[i] = new Part(Base64Url.Decode(parts[i]));
             }
-            return bytes;
+            return decodedParts;
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace SyriLio
         /// <summary>
         /// Marks the web tabs for a reload when they are shown next.
         /// </summary>
-        public void SetForeReload(bool shouldReload)
+        public void SetForceReload(bool shouldReload)
         {
             Application.Current.Properties["ShouldReload"] = shouldReload;
         }

@@ -56,11 +56,11 @@ namespace SyriLio
         private async void OpenMaps()
         {
             // Only these two platforms are handled; elsewhere a tap does nothing.
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 DependencyService.Get<IMobileService>().ShowMaps();
             }
-            if (Device.RuntimePlatform == "iOS")
+            if (Device.RuntimePlatform == Device.iOS)
             {
                 await Navigation.PushAsync(new MapPage());
             }
@@ -104,7 +104,7 @@ namespace SyriLio
                     break;
                 case MenuItemType.LOGIN:
                     // Init must have run first, because it sets MainTabbedPage and ViewModel.
-                    MainTabbedPage.SetForeReload(true);
+                    MainTabbedPage.SetForceReload(true);
                     await Navigation.PushAsync(new LoginPage(ViewModel));
                     break;
             }

@@ -17,7 +17,7 @@ namespace SyriLio
 		private bool m_LoggedIn;
 		private bool m_isLoading;
 		private bool m_isLoggedInEnergy;
-		private string m_energieLoginStatusImageSource;
+		private string m_energyLoginStatusImageSource;
 		private string m_energyLoginButtonText;
 		private Color m_energyLoginButtonColor;
 		private Color m_energyLoginButtonTextColor;
@@ -98,12 +98,12 @@ namespace SyriLio
 
 		public string EnergyLoginStatusImageSource
 		{
-			get { return m_energieLoginStatusImageSource; }
+			get { return m_energyLoginStatusImageSource; }
 			set
 			{
-				if (m_energieLoginStatusImageSource != value)
+				if (m_energyLoginStatusImageSource != value)
 				{
-					m_energieLoginStatusImageSource = value;
+					m_energyLoginStatusImageSource = value;
 					EnergyLoginButtonText = "Logout";
 					EnergyLoginButtonImage = "menuLogout.png";
 					OnPropertyChanged(nameof(EnergyLoginStatusImageSource));
@@ -337,20 +337,15 @@ namespace SyriLio
 			}
 		}
 
-		private async Task IsAuthenticatedAsync()
+		private async Task RefreshLoginStateAsync()
 		{
 			IsLoading = true;
-			EAuthenticatorService authService = DependencyService.Get<EAuthenticatorService>();
+			EAuthenticatorService authServiceEnergy = DependencyService.Get<EAuthenticatorService>();
 			TKAuthenticatorService authServiceTK = DependencyService.Get<TKAuthenticatorService>();
 			MofuAuthenticatorService authServiceMofu = DependencyService.Get<MofuAuthenticatorService>();
-			bool isAuth = await authService.IsAuthenticatedAsync();
-			IsLoggedInEnergy = isAuth;
-
-			isAuth = await authServiceTK.IsAuthenticatedAsync();
-			IsLoggedInTK = isAuth;
-
-			isAuth = await authServiceMofu.IsAuthenticatedAsync();
-			IsLoggedInMofu = isAuth;
+			IsLoggedInEnergy = await authServiceEnergy.IsAuthenticatedAsync();
+			IsLoggedInTK = await authServiceTK.IsAuthenticatedAsync();
+			IsLoggedInMofu = await authServiceMofu.IsAuthenticatedAsync();
 
 			string tkIsLoggedIn = Application.Current.Properties["TkIsLoggedIn"].ToString();
 			string eIsLoggedIn = Application.Current.Properties["EnergyIsLoggedIn"].ToString();
@@ -380,7 +375,7 @@ namespace SyriLio
 
 			EnergyLoginStatusImageSource = "menuNotloggedin";
 			EnergyLoginButtonColor = (Color)Application.Current.Resources["gray"];
-			EnergyLoginButtonTextColor = (Color)Application.Current.Resources["white"]; ;
+			EnergyLoginButtonTextColor = (Color)Application.Current.Resources["white"];
 			EnergyLoginButtonText = m_isLoggedInEnergy ? "Logout" : "Nicht angemeldet";
 			EnergyLoginButtonImage = m_isLoggedInEnergy ? "menuLogout.png" : "";
 
@@ -405,7 +400,7 @@ namespace SyriLio
 		}
 		public async Task Init()
 		{
-			await IsAuthenticatedAsync();
+			await RefreshLoginStateAsync();
 		}
 	}
 }

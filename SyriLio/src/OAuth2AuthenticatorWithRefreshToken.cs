@@ -63,7 +63,7 @@ namespace SyriLio
         {
             // Standard OAuth 2.0 refresh_token grant form: the refresh token, the client id and
             // the grant type.
-            var rest = new Dictionary<string, string>
+            var queryValues = new Dictionary<string, string>
             {
                 { "refresh_token", refreshToken },
                 { "client_id", ClientId },
@@ -72,12 +72,12 @@ namespace SyriLio
             // Clients without a secret send no client_secret field at all.
             if (!string.IsNullOrEmpty(ClientSecret))
             {
-                rest["client_secret"] = ClientSecret;
+                queryValues["client_secret"] = ClientSecret;
             }
 
             // Posts the form to the access token URL and returns the parsed response fields as a
             // dictionary.
-            var accountProperties = await RequestAccessTokenAsync(rest);
+            var accountProperties = await RequestAccessTokenAsync(queryValues);
 
             // Hands the new token properties to the base class, which builds the account and
             // raises Completed. AuthenticatorService takes the refreshed token from that event,

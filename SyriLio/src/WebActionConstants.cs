@@ -7,8 +7,8 @@ namespace SyriLio
         public static readonly string PDF = @"https://native.de/ShowPdf/";
         public static readonly string GET_OAUTH_TOKEN = @"https://native.de/GetOAuthToken/";
         public static readonly string EXTERNAL_WEB = @"https://native.de/OpenInBrowser/";
-        public static readonly string OPEN_IN_WEBVIEW1 = @"?openInWebView=true";
-        public static readonly string OPEN_IN_WEBVIEW2 = @"&openInWebView=true";
+        public static readonly string OPEN_IN_WEBVIEW_QUERY = @"?openInWebView=true";
+        public static readonly string OPEN_IN_WEBVIEW_PARAM = @"&openInWebView=true";
 
         public static bool ShouldCancelRequest(string url)
         {
@@ -17,8 +17,8 @@ namespace SyriLio
                    url.Contains(PDF) ||
                    url.Contains(GET_OAUTH_TOKEN) ||
                    url.Contains(LOGIN) ||
-                   url.Contains(OPEN_IN_WEBVIEW1) ||
-                   url.Contains(OPEN_IN_WEBVIEW2);
+                   url.Contains(OPEN_IN_WEBVIEW_QUERY) ||
+                   url.Contains(OPEN_IN_WEBVIEW_PARAM);
         }
     }
 }

@@ -294,7 +294,7 @@ namespace SyriLio
             }
             else if (WebActionConstants.ShouldCancelRequest(url))
             {
-                var navUrl = url.Replace(WebActionConstants.OPEN_IN_WEBVIEW1, string.Empty).Replace(WebActionConstants.OPEN_IN_WEBVIEW2, string.Empty);
+                var navUrl = url.Replace(WebActionConstants.OPEN_IN_WEBVIEW_QUERY, string.Empty).Replace(WebActionConstants.OPEN_IN_WEBVIEW_PARAM, string.Empty);
                 this.LoadWithBackButton(navUrl);
             }
         }
@@ -427,7 +427,6 @@ namespace SyriLio
                 var tkIsLoggedIn = Application.Current.Properties["TkIsLoggedIn"].ToString();
                 if (LogoutEnergy)
                 {
-                    var tkIsLoggedInl = Application.Current.Properties["TkIsLoggedIn"].ToString();
                     InjectJavaScript("localStorage.removeItem('authenticationObjectEnergy');");
                     Application.Current.Properties["EnergyIsLoggedIn"] = false;
                     await Application.Current.SavePropertiesAsync();

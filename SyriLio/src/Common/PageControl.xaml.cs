@@ -106,7 +106,7 @@ namespace SyriLio.Common
                 {
                     WidthRequest = 8,
                     HeightRequest = 8,
-                    CornerRadius = (Device.RuntimePlatform == "iOS" ? 4 : 8),
+                    CornerRadius = (Device.RuntimePlatform == Device.iOS ? 4 : 8),
                 };
 
                 this.circlesLayout.Children.Add(box);

@@ -7,18 +7,18 @@ namespace SyriLio.Extensions
     {
         public static void AddStatusBarMargin(this Layout layout)
         {
-            double StatusBarOffset = IsIPhoneXGeneration() ? 44 : 0;
-            double NewTopMargin = layout.Margin.Top + StatusBarOffset;
+            double statusBarOffset = IsIPhoneXGeneration() ? 44 : 0;
+            double newTopMargin = layout.Margin.Top + statusBarOffset;
             layout.Margin = new Thickness(
                 layout.Margin.Left,
-                NewTopMargin,
+                newTopMargin,
                 layout.Margin.Right,
                 layout.Margin.Bottom);
         }
 
         private static bool IsIPhoneXGeneration()
         {
-            return Device.RuntimePlatform.Equals("iOS") && DependencyService.Get<IDeviceService>().IsIPhoneXGeneration();
+            return Device.RuntimePlatform.Equals(Device.iOS) && DependencyService.Get<IDeviceService>().IsIPhoneXGeneration();
         }
     }
 }

@@ -27,7 +27,7 @@ namespace SyriLio.Pages.AppTour
 
         private async void GoToLogin(object sender, System.EventArgs e)
         {
-            if(Device.RuntimePlatform == "iOS")
+            if(Device.RuntimePlatform == Device.iOS)
             {
                 await Navigation.PushAsync(new LoginWizardPage(this.MainTabbedPage));
             }

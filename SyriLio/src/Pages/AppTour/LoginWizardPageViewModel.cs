@@ -304,7 +304,7 @@ namespace SyriLio.Pages.AppTour
         {
             AuthService.AuthType type = loginQueue[0];
 
-            await DependencyService.Get<IAuthenticationUIService>().PresentAuthenticationUIAsync(type, Page, async (sender1, e1) =>
+            await DependencyService.Get<IAuthenticationUIService>().PresentAuthenticationUIAsync(type, Page, async (sender, e) =>
             {
                 loginQueue.Remove(type);
                 NextEnabled = loginQueue.Count > 0;

@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 
 namespace SyriLio.Pages.WebViewControl
 {
-    public delegate void IOnNavgigationStartedHandler(object sender, EventArgs e);
-    public delegate void IOnNavgigationCompletedHandler(object sender,EventArgs e);
-    public delegate void IOnNavgigationErrorHandler(object sender, EventArgs e);
+    public delegate void IOnNavigationStartedHandler(object sender, EventArgs e);
+    public delegate void IOnNavigationCompletedHandler(object sender,EventArgs e);
+    public delegate void IOnNavigationErrorHandler(object sender, EventArgs e);
 
     public interface IWebViewControl
     {
@@ -14,9 +14,9 @@ namespace SyriLio.Pages.WebViewControl
         bool LoadingFinished { get; set; }
         IWebContainerPage ParentPage { get; set; }
 
-        event IOnNavgigationStartedHandler OnNavigationStartedHandler;
-        event IOnNavgigationCompletedHandler OnNavigationCompletedHandler;
-        event IOnNavgigationErrorHandler OnNavigationErrorHandler;
+        event IOnNavigationStartedHandler OnNavigationStartedHandler;
+        event IOnNavigationCompletedHandler OnNavigationCompletedHandler;
+        event IOnNavigationErrorHandler OnNavigationErrorHandler;
 
         void InjectJavaScript(string script);
         Task<string> GetLocalStorage(string key);

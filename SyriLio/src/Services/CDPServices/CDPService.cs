@@ -11,15 +11,13 @@ namespace SyriLio.Services.CDPServices
     {
         public async Task<ChargePointsResponse> GetChargePointsAsync()
         {
-            var response = await RequestForPath<ChargePointsResponse>(Constants.ChargePoints_URL, string.Empty, "POST", "{}");
-            return response;
+            return await RequestForPath<ChargePointsResponse>(Constants.ChargePoints_URL, string.Empty, "POST", "{}");
         }
 
         public async Task<HotspotResponse> GetHotspotsAsync()
         {
             List<Hotspot> hotspots = await RequestListForPath<Hotspot>(Constants.CDPService_URL, Constants.CDPService_Hotspots, Constants.CDPService_TOKEN);
-            var response = new HotspotResponse { hotspots = hotspots };
-            return response;
+            return new HotspotResponse { hotspots = hotspots };
         }
 
         public async Task<ParkingSpaceResponse> GetParkingSpacesAsync(double swlat, double swlng, double nelat, double nelng)
@@ -35,66 +33,66 @@ namespace SyriLio.Services.CDPServices
             queryParams["typeids"] = "4";
             queryParams["keys_include"] = "id,lat,lng,title,company,street,city,postcode,dgroups,dial,features,rt";
             queryParams["uid"] = Settings.ParkopediaUID;
-            string path = GetParkopediaUrl("PARKOPEDIA_SECRET_PLACEHOLDER", queryParams);
-            return await RequestForPath<ParkingSpaceResponse>(path);
+            string url = GetParkopediaUrl("PARKOPEDIA_SECRET_PLACEHOLDER", queryParams);
+            return await RequestForPath<ParkingSpaceResponse>(url);
         }
 
         string GetParkopediaUrl(string secret, Dictionary<string, string> parameters)
         {
-            Dictionary<string, string> tmpParams = new Dictionary<string, string>();
+            Dictionary<string, string> encodedParams = new Dictionary<string, string>();
             foreach (KeyValuePair<string, string> param in parameters)
             {
                 string encoded = WebUtility.UrlEncode(param.Value);
                 if (encoded.Length > 32)
                 {
-                    tmpParams[param.Key] = JeffWilcox.Utilities.Silverlight.MD5.GetMd5String(encoded);
+                    encodedParams[param.Key] = JeffWilcox.Utilities.Silverlight.MD5.GetMd5String(encoded);
                 }
                 else
                 {
-                    tmpParams[param.Key] = encoded;
+                    encodedParams[param.Key] = encoded;
                 }
             }
 
-            tmpParams.Remove("sig");
-            tmpParams["_path"] = Constants.Parkingspaces_Path;
+            encodedParams.Remove("sig");
+            encodedParams["_path"] = Constants.Parkingspaces_Path;
 
-            var item = tmpParams.OrderBy(p => p.Key);
+            var sortedParams = encodedParams.OrderBy(p => p.Key);
 
-            string sigtmp = secret;
+            string signature = secret;
 
-            foreach (var par in item)
+            foreach (var pair in sortedParams)
             {
-                sigtmp += par.Key;
-                sigtmp += par.Value;
+                signature += pair.Key;
+                signature += pair.Value;
             }
 
-            sigtmp = JeffWilcox.Utilities.Silverlight.MD5.GetMd5String(sigtmp);
+            signature = JeffWilcox.Utilities.Silverlight.MD5.GetMd5String(signature);
 
             string url = Constants.Parkingspaces_BaseURL;
             url += Constants.Parkingspaces_Path;
-            var p1 = "";
+            var query = "";
 
             foreach (KeyValuePair<string, string> param in parameters)
             {
-                if (p1.Length == 0)
+                if (query.Length == 0)
                 {
-                    p1 += "?";
+                    query += "?";
                 }
                 else
                 {
 
-                    p1 += "&";
+                    query += "&";
                 }
 
-                p1 += WebUtility.UrlEncode(param.Key);
-                p1 += "=";
-                p1 += WebUtility.UrlEncode(param.Value);
+                query += WebUtility.UrlEncode(param.Key);
+                query += "=";
+                query += WebUtility.UrlEncode(param.Value);
 
             }
 
-            url += p1;
+            url += query;
             url += "&sig=";
-            url += sigtmp;
+            url += signature;
 
             return url;
         }
@@ -109,8 +107,7 @@ namespace SyriLio.Services.CDPServices
 
         public async Task<LastUpdateResponse> GetLastUpdateDateStoresAsync()
         {
-            LastUpdateResponse response = await RequestForPath<LastUpdateResponse>(Constants.CDPService_URL, Constants.CDPService_Stores_LastUpdate, "GET", null, Constants.CDPService_TOKEN);
-            return response;
+            return await RequestForPath<LastUpdateResponse>(Constants.CDPService_URL, Constants.CDPService_Stores_LastUpdate, "GET", null, Constants.CDPService_TOKEN);
         }
 
         public async Task<GasstationResponse> GetGasstationsAsync()
@@ -122,14 +119,12 @@ namespace SyriLio.Services.CDPServices
 
         public async Task<LastUpdateResponse> GetLastUpdateDateGasstationsAsync()
         {
-            LastUpdateResponse response = await RequestForPath<LastUpdateResponse>(Constants.CDPService_URL, Constants.CDPService_Gasstations_LastUpdate, "GET", null, Constants.CDPService_TOKEN);
-            return response;
+            return await RequestForPath<LastUpdateResponse>(Constants.CDPService_URL, Constants.CDPService_Gasstations_LastUpdate, "GET", null, Constants.CDPService_TOKEN);
         }
 
         public async Task<LastUpdateResponse> GetLastUpdateDateResellerAsync()
         {
-            LastUpdateResponse response = await RequestForPath<LastUpdateResponse>(Constants.CDPService_URL, Constants.CDPService_Reseller_LastUpdate, "GET", null, Constants.CDPService_TOKEN);
-            return response;
+            return await RequestForPath<LastUpdateResponse>(Constants.CDPService_URL, Constants.CDPService_Reseller_LastUpdate, "GET", null, Constants.CDPService_TOKEN);
         }
 
         public async Task<StoreResponse> GetResellerAsync()

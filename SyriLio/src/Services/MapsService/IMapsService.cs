@@ -11,6 +11,6 @@ namespace SyriLio.Services.MapsService
         Task<List<Hotspot>> GetHotspotsAsync();
         Task<List<ChargePoint>> GetChargePointsAsync();
         Task<List<ParkingSpace>> GetParkingSpacesAsync(double swlat, double swlng, double nelat, double nelng, bool includeParkingLots = true, bool includeParkingGarages = true);
-        bool CanGetParkingSpaces(double swlat, double swlon, double nelat, double nelng);
+        bool CanGetParkingSpaces(double swlat, double swlng, double nelat, double nelng);
     }
 }

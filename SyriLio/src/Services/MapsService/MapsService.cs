@@ -94,14 +94,14 @@ namespace SyriLio.Services.MapsService
                 .Where(space => space.ParkingGarage ? includeParkingGarages : includeParkingLots).ToList();
         }
 
-        public bool CanGetParkingSpaces(double swlat, double swlon, double nelat, double nelng)
+        public bool CanGetParkingSpaces(double swlat, double swlng, double nelat, double nelng)
         {
             // Largest box diagonal (km) asked of Parkopedia in one request: a town's or city's view
             // (Hagen's is about 24 km corner to corner) loads, a region's or country's does not.
             const double MaxParkingBoxDiagonalKm = 40;
             const double KmPerDegree = 111.2;
             double heightKm = (nelat - swlat) * KmPerDegree;
-            double widthKm = (nelng - swlon) * KmPerDegree * Math.Cos((swlat + nelat) / 2 * Math.PI / 180);
+            double widthKm = (nelng - swlng) * KmPerDegree * Math.Cos((swlat + nelat) / 2 * Math.PI / 180);
             return Math.Sqrt(heightKm * heightKm + widthKm * widthKm) <= MaxParkingBoxDiagonalKm;
         }
 

@@ -19,9 +19,9 @@ namespace SyriLio.Pages.WebViewControl.Droid
         public bool LoadingFinished { get; set; }
         public IWebContainerPage ParentPage { get; set; }
 
-        public event IOnNavgigationStartedHandler OnNavigationStartedHandler;
-        public event IOnNavgigationCompletedHandler OnNavigationCompletedHandler;
-        public event IOnNavgigationErrorHandler OnNavigationErrorHandler;
+        public event IOnNavigationStartedHandler OnNavigationStartedHandler;
+        public event IOnNavigationCompletedHandler OnNavigationCompletedHandler;
+        public event IOnNavigationErrorHandler OnNavigationErrorHandler;
 
         public WebViewDroid()
         {
@@ -98,11 +98,11 @@ namespace SyriLio.Pages.WebViewControl.Droid
         /// Links are only handed to ParentPage while this view is active, so a hidden view sharing
         /// the service ignores them.
         /// </summary>
-        private void Handle_OnNative(PostNativeArgs obj)
+        private void Handle_OnNative(PostNativeArgs args)
         {
             if (IsActive)
             {
-                ParentPage.PerformActionByUrlAsync(obj.Url);
+                ParentPage.PerformActionByUrlAsync(args.Url);
             }
         }
 
@@ -118,7 +118,7 @@ namespace SyriLio.Pages.WebViewControl.Droid
         /// </summary>
         public void Show()
         {
-            DependencyService.Get<IWebViewService>().OnNative = new Action<PostNativeArgs>(Handle_OnNative);
+            DependencyService.Get<IWebViewService>().OnNative = Handle_OnNative;
             DependencyService.Get<IWebViewService>().OnError = () => Handle_OnError();
             base.IsVisible = true;
             IsActive = true;

@@ -18,9 +18,9 @@ namespace SyriLio.Pages.WebViewControl.iOS
         public bool LoadingFinished { get; set; }
         public IWebContainerPage ParentPage { get; set; }
 
-        public event IOnNavgigationStartedHandler OnNavigationStartedHandler;
-        public event IOnNavgigationCompletedHandler OnNavigationCompletedHandler;
-        public event IOnNavgigationErrorHandler OnNavigationErrorHandler;
+        public event IOnNavigationStartedHandler OnNavigationStartedHandler;
+        public event IOnNavigationCompletedHandler OnNavigationCompletedHandler;
+        public event IOnNavigationErrorHandler OnNavigationErrorHandler;
 
         public WebViewIOS()
         {

@@ -66,7 +66,7 @@ namespace SyriLio.Services.MapsService.Model
             string prices = "";
             bool garage = false;
             string count = "";
-            string prefix = "";
+            string paymentMethods = "";
             string height = "";
             foreach (DGroup group in restModel.dgroups)
             {
@@ -92,20 +92,20 @@ namespace SyriLio.Services.MapsService.Model
                         count = group.items.FirstOrDefault()?["val"];
                         break;
                     case "pay":
-                        prefix = ParseDgroupItems(group.items, ", ");
+                        paymentMethods = ParseDgroupItems(group.items, ", ");
                         break;
                     case "height":
                         height = group.items.FirstOrDefault()?["val"];
                         break;
                 }
             }
-            if (prefix.Length > 0)
+            if (paymentMethods.Length > 0)
             {
                 if (prices.Length > 0)
                 {
                     prices += "\n";
                 }
-                prices += prefix;
+                prices += paymentMethods;
             }
 
             bool lit = false;
@@ -162,24 +162,24 @@ namespace SyriLio.Services.MapsService.Model
 
         static string ParseDgroupItems(List<Dictionary<string, string>> items, string delimiter)
         {
-            string openingTimes = "";
+            string text = "";
             foreach (Dictionary<string, string> item in items)
             {
-                if (openingTimes.Length > 0)
+                if (text.Length > 0)
                 {
-                    openingTimes += delimiter;
+                    text += delimiter;
                 }
                 if (item.ContainsKey("bold"))
                 {
-                    openingTimes += "<b>";
+                    text += "<b>";
                 }
-                openingTimes += item["val"];
+                text += item["val"];
                 if (item.ContainsKey("bold"))
                 {
-                    openingTimes += "</b>";
+                    text += "</b>";
                 }
             }
-            return openingTimes;
+            return text;
         }
 
         public override ScreenName ScreenName

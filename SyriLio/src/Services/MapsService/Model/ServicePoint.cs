@@ -21,7 +21,7 @@ namespace SyriLio.Services.MapsService.Model
 
         public static ServicePoint FromPlace(Place place, GeoPointType type)
         {
-            var rssourceManager = new System.Resources.ResourceManager("SyriLio.Resources.OnTheRoadResources", typeof(OnTheRoadResources).GetTypeInfo().Assembly);
+            var resourceManager = new System.Resources.ResourceManager("SyriLio.Resources.OnTheRoadResources", typeof(OnTheRoadResources).GetTypeInfo().Assembly);
 
             string openingTimes = "";
             foreach (Property property in place.properties)
@@ -32,7 +32,7 @@ namespace SyriLio.Services.MapsService.Model
                     {
                         openingTimes += "\n";
                     }
-                    openingTimes += rssourceManager.GetString(property.propertyKey);
+                    openingTimes += resourceManager.GetString(property.propertyKey);
                     openingTimes += " ";
                     openingTimes += property.propertyValue;
                 }
