@@ -1,4 +1,4 @@
-// Stands in for the Android device: runs the app (002's launcher activity) on the device stand-in with its data
+// Stands in for the Android device: runs the app (SyriLio.Droid's launcher activity) on the device stand-in with its data
 // folder in the system's temp folder, prints the screen, and then takes the user's lines from standard input
 // until their end, printing the screen after each:
 //   tap <text>    taps what the screen labels so (button, list row, tab, menu item, map marker, ...)
